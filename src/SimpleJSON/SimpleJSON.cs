@@ -322,4 +322,332 @@ namespace SimpleJSON
             return JSONNode.Parse(aJSON);
         }
     }
+
+    /// <summary>
+    /// Base of every node. These members are the fallbacks for nodes without children: reads
+    /// give null, writes are ignored and Count is 0. It also owns the text parser, string
+    /// escaping and the conversions to and from string.
+    /// </summary>
+    public class JSONNode
+    {
+        public virtual JSONNode this[int aIndex] { get { return null; } set { } }
+        public virtual JSONNode this[string aKey] { get { return null; } set { } }
+
+        /// <summary>
+        /// The text of a value node. Containers have no text of their own and return "".
+        /// </summary>
+        public virtual string Value { get { return ""; } set { } }
+        public virtual int Count { get { return 0; } }
+        public virtual void Add(string aKey, JSONNode aItem) { }
+        public virtual JSONNode Remove(string aKey) { return null; }
+        public virtual JSONNode Remove(int aIndex) { return null; }
+        public virtual JSONNode Remove(JSONNode aNode) { return aNode; }
+        public virtual IEnumerable<JSONNode> Children { get { yield break; } }
+        public override string ToString() { return ""; }
+        public virtual string ToString(string aPrefix) { return ToString(); }
+        public virtual string ToJSON(int prefix) { return ToString(); }
+        public virtual void Serialize(System.IO.BinaryWriter aWriter) { }
+
+        /// <summary>
+        /// A null node converts to a null string, and so does a JSONLazyCreator, which compares
+        /// equal to null.
+        /// </summary>
+        public static implicit operator string(JSONNode d)
+        {
+            return (d == null) ? null : d.Value;
+        }
+
+        public static implicit operator JSONNode(string s)
+        {
+            return new JSONData(s);
+        }
+
+        /// <summary>
+        /// A JSONLazyCreator equals null, so a missing index or key tests as null. Everything
+        /// else compares by reference, including a node against a string.
+        /// </summary>
+        public static bool operator ==(JSONNode a, object b)
+        {
+            if (ReferenceEquals(b, null) && a is JSONLazyCreator)
+                return true;
+            if (ReferenceEquals(a, null) && b is JSONLazyCreator)
+                return true;
+            return ReferenceEquals(a, b);
+        }
+
+        public static bool operator !=(JSONNode a, object b) { return !(a == b); }
+        public override bool Equals(object obj) { return this == obj; }
+        public override int GetHashCode() { return base.GetHashCode(); }
+
+        /// <summary>
+        /// Escapes text for a JSON string literal. Control characters without a short form are
+        /// written as \u00XX, and a null string gives "".
+        /// </summary>
+        public static string Escape(string aText)
+        {
+            if (aText == null)
+                return "";
+            System.Text.StringBuilder sb = new System.Text.StringBuilder(aText.Length + 8);
+            foreach (char c in aText)
+            {
+                // Each character in the first string is written as a backslash plus the letter
+                // at the same position in the second.
+                int k = "\"\\\n\r\t\b\f".IndexOf(c);
+                if (k >= 0)
+                    sb.Append('\\').Append("\"\\nrtbf"[k]);
+                else if (c < ' ')
+                    sb.Append("\\u").Append(((int)c).ToString("x4"));
+                else
+                    sb.Append(c);
+            }
+            return sb.ToString();
+        }
+
+        /// <summary>
+        /// Parses JSON text. Objects become JSONClass, arrays JSONArray, and every scalar
+        /// (string, number, true, false, null) a JSONData holding its text. Malformed input,
+        /// including text after the root value, throws a FormatException.
+        /// </summary>
+        public static JSONNode Parse(string aJSON)
+        {
+            if (aJSON == null)
+                throw new System.ArgumentNullException("aJSON");
+            int pos = 0;
+            JSONNode result = ParseValue(aJSON, ref pos);
+            if (SkipSpace(aJSON, ref pos) < aJSON.Length)
+                throw Fail(pos, "unexpected text after the root value");
+            return result;
+        }
+
+        private static System.FormatException Fail(int pos, string message)
+        {
+            return new System.FormatException("JSON parse error at " + pos + ": " + message);
+        }
+
+        /// <summary>
+        /// Moves past whitespace (and a byte order mark) and returns the new position.
+        /// </summary>
+        private static int SkipSpace(string aJSON, ref int pos)
+        {
+            while (pos < aJSON.Length && " \t\n\r\uFEFF".IndexOf(aJSON[pos]) >= 0)
+                pos++;
+            return pos;
+        }
+
+        /// <summary>
+        /// Skips whitespace, then consumes c if it is next and reports whether it was.
+        /// </summary>
+        private static bool Take(string aJSON, ref int pos, char c)
+        {
+            if (SkipSpace(aJSON, ref pos) >= aJSON.Length || aJSON[pos] != c)
+                return false;
+            pos++;
+            return true;
+        }
+
+        private static JSONNode ParseValue(string aJSON, ref int pos)
+        {
+            if (SkipSpace(aJSON, ref pos) >= aJSON.Length)
+                throw Fail(pos, "unexpected end of text");
+            char c = aJSON[pos];
+            if (c == '{' || c == '[')
+            {
+                // Both containers read "value, value, ..." up to their closing bracket. Object
+                // keys are stored through the indexer, so a repeated key keeps its last value.
+                bool isObject = c == '{';
+                char close = isObject ? '}' : ']';
+                JSONNode node = isObject ? (JSONNode)new JSONClass() : new JSONArray();
+                pos++;
+                if (Take(aJSON, ref pos, close))
+                    return node;
+                do
+                {
+                    if (!isObject)
+                    {
+                        node.Add(null, ParseValue(aJSON, ref pos));
+                        continue;
+                    }
+                    if (SkipSpace(aJSON, ref pos) >= aJSON.Length || aJSON[pos] != '"')
+                        throw Fail(pos, "expected a string key");
+                    string key = ParseString(aJSON, ref pos);
+                    if (!Take(aJSON, ref pos, ':'))
+                        throw Fail(pos, "expected ':'");
+                    node[key] = ParseValue(aJSON, ref pos);
+                }
+                while (Take(aJSON, ref pos, ','));
+                if (!Take(aJSON, ref pos, close))
+                    throw Fail(pos, "expected ',' or '" + close + "'");
+                return node;
+            }
+            if (c == '"')
+                return new JSONData(ParseString(aJSON, ref pos));
+            foreach (string word in new string[] { "true", "false", "null" })
+            {
+                if (string.CompareOrdinal(aJSON, pos, word, 0, word.Length) == 0)
+                {
+                    pos += word.Length;
+                    return new JSONData(word);
+                }
+            }
+            if (c == '-' || (c >= '0' && c <= '9'))
+                return new JSONData(ParseNumber(aJSON, ref pos));
+            throw Fail(pos, "unexpected character '" + c + "'");
+        }
+
+        /// <summary>
+        /// Reads a quoted string from its opening quote and returns it unescaped. Raw control
+        /// characters inside the quotes are kept as they are.
+        /// </summary>
+        private static string ParseString(string aJSON, ref int pos)
+        {
+            System.Text.StringBuilder sb = new System.Text.StringBuilder();
+            pos++;
+            while (pos < aJSON.Length)
+            {
+                char c = aJSON[pos++];
+                if (c == '"')
+                    return sb.ToString();
+                if (c != '\\')
+                {
+                    sb.Append(c);
+                    continue;
+                }
+                if (pos >= aJSON.Length)
+                    break;
+                char e = aJSON[pos++];
+                int k = "\"\\/bfnrt".IndexOf(e);
+                int code = 0;
+                if (k >= 0)
+                    sb.Append("\"\\/\b\f\n\r\t"[k]);
+                else if (e == 'u' && pos + 4 <= aJSON.Length && int.TryParse(aJSON.Substring(pos, 4),
+                    System.Globalization.NumberStyles.AllowHexSpecifier, null, out code))
+                {
+                    sb.Append((char)code);
+                    pos += 4;
+                }
+                else
+                    throw Fail(pos - 1, "bad escape '\\" + e + "'");
+            }
+            throw Fail(pos, "unterminated string");
+        }
+
+        /// <summary>
+        /// Checks the JSON number grammar (sign, digits, fraction, exponent) and returns the
+        /// number's text unchanged.
+        /// </summary>
+        private static string ParseNumber(string aJSON, ref int pos)
+        {
+            int start = pos;
+            if (aJSON[pos] == '-')
+                pos++;
+            bool ok = SkipDigits(aJSON, ref pos);
+            if (ok && pos < aJSON.Length && aJSON[pos] == '.')
+            {
+                pos++;
+                ok = SkipDigits(aJSON, ref pos);
+            }
+            if (ok && pos < aJSON.Length && (aJSON[pos] == 'e' || aJSON[pos] == 'E'))
+            {
+                pos++;
+                if (pos < aJSON.Length && (aJSON[pos] == '+' || aJSON[pos] == '-'))
+                    pos++;
+                ok = SkipDigits(aJSON, ref pos);
+            }
+            if (!ok)
+                throw Fail(pos, "expected a digit");
+            return aJSON.Substring(start, pos - start);
+        }
+
+        private static bool SkipDigits(string aJSON, ref int pos)
+        {
+            int start = pos;
+            while (pos < aJSON.Length && aJSON[pos] >= '0' && aJSON[pos] <= '9')
+                pos++;
+            return pos > start;
+        }
+    }
+
+    /// <summary>
+    /// A single value. Strings, numbers, true, false and null are all kept as text and are all
+    /// written back as quoted strings.
+    /// </summary>
+    public class JSONData : JSONNode
+    {
+        private string m_Data;
+
+        public JSONData(string aData) { m_Data = aData; }
+
+        public override string Value { get { return m_Data; } set { m_Data = value; } }
+        public override string ToString() { return "\"" + Escape(m_Data) + "\""; }
+        public override string ToString(string aPrefix) { return ToString(); }
+        public override string ToJSON(int prefix) { return ToString(); }
+
+        public override void Serialize(System.IO.BinaryWriter aWriter)
+        {
+            // Tag byte 3 marks a value, followed by its text as a length-prefixed string.
+            aWriter.Write((byte)3);
+            aWriter.Write(m_Data ?? "");
+        }
+    }
+
+    /// <summary>
+    /// Stands in for a missing index or key. Reads through it give further lazy creators; it
+    /// equals null and converts to a null string. The first write through it creates a
+    /// container in its parent (an array for an index write, an object for a key write), and
+    /// later writes through it go to that same container.
+    /// </summary>
+    public class JSONLazyCreator : JSONNode
+    {
+        private JSONNode m_Node;
+        private string m_Key;
+        private JSONNode m_Created;
+
+        public JSONLazyCreator(JSONNode aNode) { m_Node = aNode; }
+
+        public JSONLazyCreator(JSONNode aNode, string aKey) { m_Node = aNode; m_Key = aKey; }
+
+        private void Set(JSONNode aVal)
+        {
+            // Without a key the value is appended to the parent, as for an array.
+            if (m_Key == null)
+                m_Node.Add(null, aVal);
+            else
+                m_Node[m_Key] = aVal;
+        }
+
+        private JSONNode Container(bool aArray)
+        {
+            if (m_Created == null)
+            {
+                m_Created = aArray ? (JSONNode)new JSONArray() : new JSONClass();
+                Set(m_Created);
+            }
+            return m_Created;
+        }
+
+        public override JSONNode this[int aIndex]
+        {
+            get { return new JSONLazyCreator(this); }
+            set { Container(true)[aIndex] = value; }
+        }
+
+        public override JSONNode this[string aKey]
+        {
+            get { return new JSONLazyCreator(this, aKey); }
+            set { Container(false)[aKey] = value; }
+        }
+
+        /// <summary>
+        /// A null key makes the new container an array, any other key an object.
+        /// </summary>
+        public override void Add(string aKey, JSONNode aItem) { Container(aKey == null).Add(aKey, aItem); }
+
+        /// <summary>
+        /// Setting Value stores a JSONData with that text in the parent.
+        /// </summary>
+        public override string Value { get { return ""; } set { Set(new JSONData(value)); } }
+        public override string ToString() { return ""; }
+        public override string ToString(string aPrefix) { return ""; }
+        public override string ToJSON(int prefix) { return ""; }
+    }
 }
