@@ -21,8 +21,8 @@ public static partial class Scenes
         Engine.Resources["Prefabs/TextOnSpotClound"] = cloud;
     }
 
-    /// <summary>Game-over texts of a TextUIManager, placed on the game-over panel.</summary>
-    static void OverTexts(Component ui, GameObject over, params string[] names)
+    /// <summary>Texts of a script placed under a panel (a kept manager's own children would outlive their scene).</summary>
+    static void Labels(Component ui, GameObject over, params string[] names)
     {
         foreach (string name in names) Set(ui, name, Label(over, name, string.Empty));
     }
@@ -52,14 +52,14 @@ public static partial class Scenes
         GameObject over = Common(canvas);
 
         GameManager game = Add<GameManager>(Obj("GameManager"));
-        Set(game, "txtQuestion", Label(game.gameObject, "txtQuestion", string.Empty));
+        Labels(game, canvas, "txtQuestion");
         for (int i = 1; i <= 4; i++)
         {
-            GameObject bt = ButtonObj("btChoice" + i, game.gameObject, string.Empty);
+            GameObject bt = ButtonObj("btChoice" + i, canvas, string.Empty);
             Set(game, "animButton" + i, Add<GUIAnimFREE>(bt));
             Set(game, "txtChoice" + i, bt.GetComponentInChildren<Text>());
         }
-        Set(game, "btStartGame", Add<GUIAnimFREE>(ButtonObj("btStartGame", game.gameObject, "เริ่มเกม")));
+        Set(game, "btStartGame", Add<GUIAnimFREE>(ButtonObj("btStartGame", canvas, "เริ่มเกม")));
         GameObject player = Obj("player", null, -7f, -2.3f);
         PlayerLogic archer = Add<PlayerLogic>(player);
         GameObject arrow = Body(Prefab("arrow"), "Projectile", 0.3f);
@@ -86,7 +86,7 @@ public static partial class Scenes
         Set(skills, "flappy", flappy);
 
         TextUIManager texts = Add<TextUIManager>(Obj("TextUIManager", canvas));
-        OverTexts(texts, over, "txtGameOver", "txtGameOverScoreSummary", "txtGameOverTotalScore");
+        Labels(texts, over, "txtGameOver", "txtGameOverScoreSummary", "txtGameOverTotalScore");
 
         GUIAnimFREE buy = Panel("PanelBuyReward", null);
         buy.movedOut = true;
@@ -107,7 +107,9 @@ public static partial class Scenes
         GameObject word = Prefab("btEnemy");
         Add<Rigidbody2D>(word).drag = 2f;
         Set(game, "btEnemy", Add<EnemyButtonScript>(word));
-        GUIAnimFREE start = Panel("panelCountStartGame", game.gameObject);
+        Set(game, "parentEnemy", Obj("parentEnemy", canvas));
+        Set(game, "panelTxtScoreSpacial", Obj("panelTxtScoreSpacial", canvas));
+        GUIAnimFREE start = Panel("panelCountStartGame", canvas);
         Label(start.gameObject, "txtStart", "แตะเพื่อเริ่มเกม");
         Set(game, "panelCountStartGame", start);
 
@@ -119,7 +121,7 @@ public static partial class Scenes
         Label(key, "Text", string.Empty);
 
         Game2TextUIManager texts = Add<Game2TextUIManager>(Obj("Game2TextUIManager", canvas));
-        OverTexts(texts, over, "txtGameOver", "txtGameOverScoreSummary", "txtGameOverTotalScore");
+        Labels(texts, over, "txtGameOver", "txtGameOverScoreSummary", "txtGameOverTotalScore");
     }
 
     static void Game3()
@@ -129,7 +131,9 @@ public static partial class Scenes
         GameObject over = Common(canvas);
 
         Game3Manager game = Add<Game3Manager>(Obj("Game3Manager"));
-        for (int i = 1; i <= 4; i++) Set(game, "bt" + i, ButtonObj("bt" + i, game.gameObject, string.Empty).GetComponent<Button>());
+        for (int i = 1; i <= 4; i++) Set(game, "bt" + i, ButtonObj("bt" + i, canvas, string.Empty).GetComponent<Button>());
+        Labels(game, canvas, "txtQuestion");
+        Set(game, "btSpeak", ButtonObj("btSpeak", canvas, "ฟัง").GetComponent<Button>());
 
         Game3SpawnManager spawn = Add<Game3SpawnManager>(Obj("Game3SpawnManager", canvas));
         GameObject flappy = Prefab("FlappyGame3");
@@ -140,7 +144,7 @@ public static partial class Scenes
         Add<Game3AnimationHandler>(Obj("Game3AnimationHandler", canvas));
         Add<PopupTextScoreAnim>(Obj("PopupTextScoreAnim", canvas));
         Game3TextUIManager texts = Add<Game3TextUIManager>(Obj("Game3TextUIManager", canvas));
-        OverTexts(texts, over, "txtGameOver", "txtGameOverSummary", "txtGameOverPercent");
+        Labels(texts, over, "txtGameOver", "txtGameOverSummary", "txtGameOverPercent");
     }
 
     static void Game4()
@@ -149,7 +153,9 @@ public static partial class Scenes
         GameObject canvas = Obj("Canvas");
         GameObject over = Common(canvas);
 
-        Add<Game4Manager>(Obj("Game4Manger"));
+        Game4Manager game = Add<Game4Manager>(Obj("Game4Manger"));
+        Labels(game, canvas, "txtQuestion", "txtMean", "txtSpeech");
+        Set(game, "BtSpeak", ButtonObj("BtSpeak", canvas, "ฟัง"));
         CreateButtonVocab create = Add<CreateButtonVocab>(Obj("CreateButtonVocab", canvas));
         create.randMinMaxX = 300f;
         create.randMinMaxY = 150f;
@@ -168,17 +174,30 @@ public static partial class Scenes
         Set(popup, "txtMean", Label(answer.gameObject, "txtMean", string.Empty));
 
         Game4TextUIManager texts = Add<Game4TextUIManager>(Obj("Game4TextUIManager", canvas));
-        OverTexts(texts, over, "txtGameOver", "txtGameOverSummary", "txtGameOverPercent");
+        Labels(texts, over, "txtGameOver", "txtGameOverSummary", "txtGameOverPercent");
     }
 
     /// <summary>The question, time and score texts and the four answer buttons of game 5 and the exam.</summary>
-    static void ChoiceGame(Component game)
+    static void ChoiceGame(Component game, GameObject canvas)
     {
         foreach (string name in new[] { "txtQuestion", "txtTimes", "txtScore" })
-            Set(game, name, Add<AnimationText>(Obj(name, game.gameObject)));
-        GameObject grid = Obj("gridButton", game.gameObject);
+        {
+            GameObject text = Obj(name, canvas);
+            AnimationText anim = Add<AnimationText>(text);
+            Set(anim, "txt", Label(text, "Text", string.Empty));
+            Set(game, name, anim);
+        }
+        Set(game, "btSpeech", ButtonObj("btSpeech", canvas, "ฟัง"));
+        GameObject grid = Obj("gridButton", canvas);
         Set(game, "gridButton", grid);
-        for (int i = 1; i <= 4; i++) Set(game, "bt" + i, Add<AnimationButton>(Obj("bt" + i, grid)));
+        for (int i = 1; i <= 4; i++)
+        {
+            GameObject bt = ButtonObj("bt" + i, grid, string.Empty);
+            AnimationButton anim = Add<AnimationButton>(bt);
+            Set(anim, "bt", bt.GetComponent<Button>());
+            Set(anim, "txt", bt.GetComponentInChildren<Text>());
+            Set(game, "bt" + i, anim);
+        }
     }
 
     /// <summary>The popup of game 5 and the exam: title, details and the end-of-game buttons.</summary>
@@ -199,9 +218,9 @@ public static partial class Scenes
         GameObject canvas = Obj("Canvas");
         GameObject over = Common(canvas);
 
-        ChoiceGame(Add<Game5Manager>(Obj("Game5Manager")));
+        ChoiceGame(Add<Game5Manager>(Obj("Game5Manager")), canvas);
         Game5TextUIManager texts = Add<Game5TextUIManager>(Obj("Game5TextUIManager", canvas));
-        OverTexts(texts, over, "txtGameOver", "txtGameOverSummary", "txtGameOverPercent");
+        Labels(texts, over, "txtGameOver", "txtGameOverSummary", "txtGameOverPercent");
         PopupGameGame5 popup = Add<PopupGameGame5>(Obj("PopupGameGame5", canvas));
         Popup(popup);
         GUIAnimFREE answer = Panel("panelAnswer", popup.gameObject, false);
@@ -221,10 +240,11 @@ public static partial class Scenes
         Game6Manager game = Add<Game6Manager>(Obj("Game6Manager"));
         for (int i = 1; i <= 4; i++)
         {
-            game.GetType().GetField("btTopCloud" + i).SetValue(game, ButtonObj("btTopCloud" + i, game.gameObject, string.Empty).GetComponent<Button>());
+            game.GetType().GetField("btTopCloud" + i).SetValue(game, ButtonObj("btTopCloud" + i, canvas, string.Empty).GetComponent<Button>());
             GameObject player = Obj("player" + i, null, i - 2f, i - 1f);
             Game6PlayerLogic logic = Add<Game6PlayerLogic>(player);
             logic.id = i;
+            logic.txt = Label(player, "Text", string.Empty);
             Set(logic, "drag", Add<DragRigidBody2D>(player));
             Add<SpriteRenderer>(player);
             Add<Rigidbody2D>(player).drag = 5f;
@@ -235,7 +255,8 @@ public static partial class Scenes
             game.GetType().GetField("TextQuestion" + i).SetValue(game, Label(box, "TextQuestion" + i, string.Empty));
             game.GetType().GetField("player" + i).SetValue(game, logic);
         }
-        game.btOkAnswer = ButtonObj("btOkAnswer", game.gameObject, string.Empty).GetComponent<Button>();
+        game.btOkAnswer = ButtonObj("btOkAnswer", canvas, string.Empty).GetComponent<Button>();
+        game.txtGameAnswerHint = Label(canvas, "txtGameAnswerHint", "แตะที่ก้อนเมฆเพื่อฟังคำตอบ");
 
         Add<Game6TextUIManager>(Obj("Game6TextUIManager", canvas));
         Add<Game6HearthAnimation>(Obj("Game6HearthAnimation", canvas));
@@ -247,7 +268,7 @@ public static partial class Scenes
         GameObject canvas = Obj("Canvas");
         Common(canvas);
 
-        ChoiceGame(Add<GameExam1Manager>(Obj("GameExam1Manager")));
+        ChoiceGame(Add<GameExam1Manager>(Obj("GameExam1Manager")), canvas);
         Add<GameExam1TextUIManager>(Obj("GameExam1TextUIManager", canvas));
         Popup(Add<PopupGameExam1>(Obj("PopupGameExam1", canvas)));
         Add<HearthAnimation>(Obj("HearthAnimation", canvas));

@@ -80,9 +80,14 @@ public class Host
         return false;
     }
 
+    /// <summary>Runs frames; each takes at least a millisecond, so work on other threads gets on as in a real frame.</summary>
     public void Wait(float seconds)
     {
-        for (int i = 0; i < Math.Max(1, (int)Math.Round(seconds * 60)) && !Engine.QuitRequested; i++) Engine.Frame();
+        for (int i = 0; i < Math.Max(1, (int)Math.Round(seconds * 60)) && !Engine.QuitRequested; i++)
+        {
+            Engine.Frame();
+            System.Threading.Thread.Sleep(1);
+        }
     }
 
     static bool IsGameType(Type t)

@@ -340,7 +340,7 @@ public class Game5Manager : Singleton<Game5Manager> {
 
     public void onClickNextGame() {
 
-        if (gameCurrent >= 5) {
+        if (gameCurrent > 5) {
             AudioSource.PlayOneShot(Singleton<SoundManager>.Instance.SoundClick);
         } else {
             isGamePause = true;

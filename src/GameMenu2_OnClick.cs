@@ -65,7 +65,7 @@ public class GameMenu2_OnClick : MonoBehaviour {
 
     public void onClickHelp()
     {
-        if(GameVocav2Service.Instance.AM.Am_dev_message_go != null && GameVocav2Service.Instance.AM.Am_dev_message_go.Length > 0)
+        if(GameVocav2Service.Instance.AM.Am_help_url != null && GameVocav2Service.Instance.AM.Am_help_url.Length > 0)
         {
             Application.OpenURL(GameVocav2Service.Instance.AM.Am_help_url);
         }

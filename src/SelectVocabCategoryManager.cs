@@ -37,6 +37,11 @@ public class SelectVocabCategoryManager : Singleton<SelectVocabCategoryManager> 
 	void Start () {
 
         GUIAnimSystemFREE.Instance.m_AutoAnimation = true;
+        if (Instance != this)
+        {
+            Destroy(Instance.gameObject);
+        }
+        DontDestroyOnLoad(gameObject);
 
         panelGameQuestionTypeAnim = panelGameQuestionType.GetComponent<GUIAnimFREE>();
         VocabManager.Instance.initBasicVocabCategory();

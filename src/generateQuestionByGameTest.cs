@@ -146,7 +146,29 @@ public class generateQuestionByGameTest : MonoBehaviour {
 
     private string gameQuestion;
     private void setupQuestionGame5() {
+        VocabMissing missing = Singleton<VocabManager>.Instance.getMissingWordVocab();
+        string[] choices = { missing.Choice1, missing.Choice2, missing.Choice3, missing.Choice4 };
+        VocabModel[] vocabs = new VocabModel[4];
+        for (int i = 0; i < 4; i++) {
+            vocabs[i] = new VocabModel();
+            vocabs[i].Id = string.Empty + i;
+            vocabs[i].Vocab = choices[i];
+        }
+        Vocab1 = vocabs[0];
+        Vocab2 = vocabs[1];
+        Vocab3 = vocabs[2];
+        Vocab4 = vocabs[3];
+        Choice1 = missing.Choice1;
+        Choice2 = missing.Choice2;
+        Choice3 = missing.Choice3;
+        Choice4 = missing.Choice4;
 
+        GameQuestion = missing.Question;
+        GameVocab = missing.Fullquestion;
+        GameMean = missing.Mean;
+        GameAnswerID = missing.Id;
+
+        Debug.Log("id : " + missing.Id + " | vocab : " + missing.Fullquestion + " | mean : " + missing.Mean);
     }
 
     private void setupQuestionGame1() {
