@@ -105,6 +105,11 @@ public class LevelSelectManager : Singleton<LevelSelectManager> {
 			Destroy (game6Manager);
 		}
 
+		GameObject exam1Manager = GameObject.Find ("GameExam1Manager");
+		if (exam1Manager != null) {
+			Destroy (exam1Manager);
+		}
+
         
 
         Singleton<DateManager>.Instance.setStartRewardDate();
