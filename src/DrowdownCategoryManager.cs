@@ -125,8 +125,8 @@ public class DrowdownCategoryManager : Singleton<DrowdownCategoryManager> {
 	void Start(){
 
 		int gameidSelect = PlayerPrefs.GetInt (PlayerPerfManager.KeyCurrentSelectGame);
-		// Game ids 15 and 16 skip the dropdown and load the idiom list at once, storing 10 as the
-		// selected index.
+		// Game ids 15 and 16 skip the dropdown and load the idiom list at once, storing its dropdown
+		// position as the selected index.
 		if (gameidSelect >= 15 && gameidSelect <= 16) {
 			Debug.Log ("Load Game 4 with gameidSelect : " + gameidSelect);
 			TextAsset json = Resources.Load (Path.Combine("JSON" , "vocab_Idiom")) as TextAsset;
@@ -136,7 +136,7 @@ public class DrowdownCategoryManager : Singleton<DrowdownCategoryManager> {
 
 			parentButton.gameObject.SetActive (false);
 			panelLoad.gameObject.SetActive (true);
-			PlayerPrefs.SetInt (PlayerPerfManager.KeyVocabGame1Select, 10);
+			PlayerPrefs.SetInt (PlayerPerfManager.KeyVocabGame1Select, vocabsUseInGame.FindIndex (v => v.Filename == "vocab_Idiom"));
 		}
 	}
 

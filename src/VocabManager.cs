@@ -96,7 +96,7 @@ public class VocabManager : Singleton<VocabManager> {
             ListVocabList.Add(createListVocab("vocab_Adverbs", "คำกริยาวิเศษณ์", "1", "0", "0", VocabCategory.VOCAB_CATEGORY_ADVERB));
             ListVocabList.Add(createListVocab("vocab_Auxiliaries", "กริยาช่วย", "1", "0", "0", VocabCategory.VOCAB_CATEGORY_AUXILIARIES));
             ListVocabList.Add(createListVocab("vocab_CU_TEP", "คำศัพท์ CU TEP", "1", "0", "0", VocabCategory.VOCAB_CATEGORY_CU_TEP));
-            ListVocabList.Add(createListVocab("vocab_GRE", "คำศัพท์ GRE)", "1", "0", "0", VocabCategory.VOCAB_CATEGORY_GRE));
+            ListVocabList.Add(createListVocab("vocab_GRE", "คำศัพท์ GRE", "1", "0", "0", VocabCategory.VOCAB_CATEGORY_GRE));
             ListVocabList.Add(createListVocab("vocab_Idiom", "สำนวน", "1", "0", "0", VocabCategory.VOCAB_CATEGORY_IDIUM));
             ListVocabList.Add(createListVocab("vocab_Interjection", "คำอุทาน", "0", "0", "0", VocabCategory.VOCAB_CATEGORY_INTERJECTION));
             ListVocabList.Add(createListVocab("vocab_Ofen Used", "คำศัพท์ที่ใช้บ่อย", "1", "0", "0", VocabCategory.VOCAB_CATEGORY_OFTEN_USED));

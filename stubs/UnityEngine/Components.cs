@@ -31,11 +31,9 @@ namespace UnityEngine
     {
         Dictionary<string, KeyValuePair<string, float>> events = new Dictionary<string, KeyValuePair<string, float>>();
         Dictionary<string, bool> bools = new Dictionary<string, bool>();
+        string state, trigger;
         float stateTime;
         bool eventSent;
-
-        public string state { get; private set; }
-        public string trigger { get; private set; }
 
         public void AddEvent(string stateName, string method, float time)
         {
@@ -159,7 +157,7 @@ namespace UnityEngine
     {
         public float radius { get; set; } = 0.5f;
         public bool isTrigger { get; set; }
-        public Rigidbody2D attachedRigidbody { get { return (Rigidbody2D)gameObject.Find(typeof(Rigidbody2D)); } }
+        internal Rigidbody2D attachedRigidbody { get { return (Rigidbody2D)gameObject.Find(typeof(Rigidbody2D)); } }
 
         internal bool Contains(Vector2 point) { return (point - (Vector2)transform.position).magnitude <= radius; }
     }

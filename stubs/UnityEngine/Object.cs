@@ -173,7 +173,6 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return go; } internal set { go = value; } }
         public Transform transform { get { return go.transform; } }
-        public string tag { get { return go.tag; } set { go.tag = value; } }
         public override string name { get { return go.name; } set { go.name = value; } }
         public T GetComponent<T>() { return go.GetComponent<T>(); }
         public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
@@ -189,9 +188,7 @@ namespace UnityEngine
         public Vector3 localScale { get; set; } = Vector3.one;
         public Vector3 localPosition { get { return local; } set { local = value; } }
         public Quaternion rotation { get { return rotationValue; } set { rotationValue = value; } }
-        public Transform parent { get { return parentValue; } set { SetParent(value); } }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
+        public Transform parent { get { return parentValue; } }
 
         public Vector3 position
         {
