@@ -47,9 +47,8 @@ public static partial class Scenes
 
     static void Game1()
     {
-        Camera(true);
-        GameObject canvas = Obj("Canvas");
-        GameObject over = Common(canvas);
+        GameObject over;
+        GameObject canvas = Common(out over);
 
         GameManager game = Add<GameManager>(Obj("GameManager"));
         Labels(game, canvas, "txtQuestion");
@@ -95,9 +94,8 @@ public static partial class Scenes
 
     static void Game2()
     {
-        Camera(true);
-        GameObject canvas = Obj("Canvas");
-        GameObject over = Common(canvas);
+        GameObject over;
+        GameObject canvas = Common(out over);
 
         Game2Manager game = Add<Game2Manager>(Obj("Game2Manager"));
         Set(game, "BoundMinX", -400f);
@@ -126,9 +124,8 @@ public static partial class Scenes
 
     static void Game3()
     {
-        Camera(true);
-        GameObject canvas = Obj("Canvas");
-        GameObject over = Common(canvas);
+        GameObject over;
+        GameObject canvas = Common(out over);
 
         Game3Manager game = Add<Game3Manager>(Obj("Game3Manager"));
         for (int i = 1; i <= 4; i++) Set(game, "bt" + i, ButtonObj("bt" + i, canvas, string.Empty).GetComponent<Button>());
@@ -149,9 +146,8 @@ public static partial class Scenes
 
     static void Game4()
     {
-        Camera(true);
-        GameObject canvas = Obj("Canvas");
-        GameObject over = Common(canvas);
+        GameObject over;
+        GameObject canvas = Common(out over);
 
         Game4Manager game = Add<Game4Manager>(Obj("Game4Manger"));
         Labels(game, canvas, "txtQuestion", "txtMean", "txtSpeech");
@@ -214,9 +210,8 @@ public static partial class Scenes
 
     static void Game5()
     {
-        Camera(true);
-        GameObject canvas = Obj("Canvas");
-        GameObject over = Common(canvas);
+        GameObject over;
+        GameObject canvas = Common(out over);
 
         ChoiceGame(Add<Game5Manager>(Obj("Game5Manager")), canvas);
         Game5TextUIManager texts = Add<Game5TextUIManager>(Obj("Game5TextUIManager", canvas));
@@ -233,9 +228,8 @@ public static partial class Scenes
 
     static void Game6()
     {
-        Camera(true);
-        GameObject canvas = Obj("Canvas");
-        Common(canvas);
+        GameObject over;
+        GameObject canvas = Common(out over);
 
         Game6Manager game = Add<Game6Manager>(Obj("Game6Manager"));
         for (int i = 1; i <= 4; i++)
@@ -264,9 +258,8 @@ public static partial class Scenes
 
     static void GameExam1()
     {
-        Camera(true);
-        GameObject canvas = Obj("Canvas");
-        Common(canvas);
+        GameObject over;
+        GameObject canvas = Common(out over);
 
         ChoiceGame(Add<GameExam1Manager>(Obj("GameExam1Manager")), canvas);
         Add<GameExam1TextUIManager>(Obj("GameExam1TextUIManager", canvas));
