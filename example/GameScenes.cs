@@ -21,10 +21,10 @@ public static partial class Scenes
         Engine.Resources["Prefabs/TextOnSpotClound"] = cloud;
     }
 
-    /// <summary>Texts of a script placed under a panel (a kept manager's own children would outlive their scene).</summary>
+    /// <summary>Texts of a script placed under a panel (a kept manager's own children would outlive their scene); the game-over title starts as the loss title.</summary>
     static void Labels(Component ui, GameObject over, params string[] names)
     {
-        foreach (string name in names) Set(ui, name, Label(over, name, string.Empty));
+        foreach (string name in names) Set(ui, name, Label(over, name, name == "txtGameOver" ? "Game Over" : string.Empty));
     }
 
     static GameObject Body(GameObject go, string tag, float radius, bool kinematic = false)
@@ -51,13 +51,17 @@ public static partial class Scenes
         GameObject canvas = Common(out over);
 
         GameManager game = Add<GameManager>(Obj("GameManager"));
-        Labels(game, canvas, "txtQuestion");
+        Text question = Label(canvas, "txtQuestion", string.Empty);
+        Set(game, "txtQuestion", question);
+        Set(game, "animTextQuestion", Add<GUIAnimFREE>(question.gameObject));
         for (int i = 1; i <= 4; i++)
         {
             GameObject bt = ButtonObj("btChoice" + i, canvas, string.Empty);
             Set(game, "animButton" + i, Add<GUIAnimFREE>(bt));
             Set(game, "txtChoice" + i, bt.GetComponentInChildren<Text>());
+            Set(game, "animText" + i, Add<GUIAnimFREE>(bt.GetComponentInChildren<Text>().gameObject));
         }
+        Set(game, "btSpeakVocab", ButtonObj("btSpeakVocab", canvas, "ฟัง"));
         Set(game, "btStartGame", Add<GUIAnimFREE>(ButtonObj("btStartGame", canvas, "เริ่มเกม")));
         GameObject player = Obj("player", null, -7f, -2.3f);
         PlayerLogic archer = Add<PlayerLogic>(player);
@@ -107,6 +111,9 @@ public static partial class Scenes
         Set(game, "btEnemy", Add<EnemyButtonScript>(word));
         Set(game, "parentEnemy", Obj("parentEnemy", canvas));
         Set(game, "panelTxtScoreSpacial", Obj("panelTxtScoreSpacial", canvas));
+        GameObject score = Prefab("txtScoreSpacial");
+        Label(score, "Text", "+10");
+        Set(game, "txtScoreSpacial", Add<GUIAnimFREE>(score));
         GUIAnimFREE start = Panel("panelCountStartGame", canvas);
         Label(start.gameObject, "txtStart", "แตะเพื่อเริ่มเกม");
         Set(game, "panelCountStartGame", start);
@@ -128,8 +135,16 @@ public static partial class Scenes
         GameObject canvas = Common(out over);
 
         Game3Manager game = Add<Game3Manager>(Obj("Game3Manager"));
-        for (int i = 1; i <= 4; i++) Set(game, "bt" + i, ButtonObj("bt" + i, canvas, string.Empty).GetComponent<Button>());
-        Labels(game, canvas, "txtQuestion");
+        Game3AnimationHandler anims = Add<Game3AnimationHandler>(Obj("Game3AnimationHandler", canvas));
+        for (int i = 1; i <= 4; i++)
+        {
+            GameObject bt = ButtonObj("bt" + i, canvas, string.Empty);
+            Set(game, "bt" + i, bt.GetComponent<Button>());
+            Set(anims, "bt" + i, Add<GUIAnimFREE>(bt));
+        }
+        Text question = Label(canvas, "txtQuestion", "กดที่นก Flappy เพื่อเริ่มเล่น!");
+        Set(game, "txtQuestion", question);
+        Set(anims, "txtQuestionl", Add<GUIAnimFREE>(question.gameObject));
         Set(game, "btSpeak", ButtonObj("btSpeak", canvas, "ฟัง").GetComponent<Button>());
 
         Game3SpawnManager spawn = Add<Game3SpawnManager>(Obj("Game3SpawnManager", canvas));
@@ -138,8 +153,10 @@ public static partial class Scenes
         Set(bird, "anim", Add<GUIAnimFREE>(flappy));
         Set(spawn, "Flappy", bird);
 
-        Add<Game3AnimationHandler>(Obj("Game3AnimationHandler", canvas));
-        Add<PopupTextScoreAnim>(Obj("PopupTextScoreAnim", canvas));
+        PopupTextScoreAnim popup = Add<PopupTextScoreAnim>(Obj("PopupTextScoreAnim", canvas));
+        GameObject score = Prefab("animTxtScoreSpacial");
+        Set(popup, "animTxtScoreSpacial", Add<GUIAnimFREE>(score));
+        Set(popup, "txtScoreSpacial", Label(score, "Text", string.Empty));
         Game3TextUIManager texts = Add<Game3TextUIManager>(Obj("Game3TextUIManager", canvas));
         Labels(texts, over, "txtGameOver", "txtGameOverSummary", "txtGameOverPercent");
     }
@@ -150,7 +167,12 @@ public static partial class Scenes
         GameObject canvas = Common(out over);
 
         Game4Manager game = Add<Game4Manager>(Obj("Game4Manger"));
-        Labels(game, canvas, "txtQuestion", "txtMean", "txtSpeech");
+        Text question = Label(canvas, "txtQuestion", string.Empty), mean = Label(canvas, "txtMean", string.Empty);
+        Set(game, "txtQuestion", question);
+        Set(game, "txtMean", mean);
+        Set(game, "animTxtQuestion", Add<GUIAnimFREE>(question.gameObject));
+        Set(game, "animTxtMean", Add<GUIAnimFREE>(mean.gameObject));
+        Labels(game, canvas, "txtSpeech");
         Set(game, "BtSpeak", ButtonObj("BtSpeak", canvas, "ฟัง"));
         CreateButtonVocab create = Add<CreateButtonVocab>(Obj("CreateButtonVocab", canvas));
         create.randMinMaxX = 300f;
@@ -216,6 +238,7 @@ public static partial class Scenes
         ChoiceGame(Add<Game5Manager>(Obj("Game5Manager")), canvas);
         Game5TextUIManager texts = Add<Game5TextUIManager>(Obj("Game5TextUIManager", canvas));
         Labels(texts, over, "txtGameOver", "txtGameOverSummary", "txtGameOverPercent");
+        Set(texts, "txtScore", GameObject.Find("txtScore").GetComponentInChildren<Text>());
         PopupGameGame5 popup = Add<PopupGameGame5>(Obj("PopupGameGame5", canvas));
         Popup(popup);
         GUIAnimFREE answer = Panel("panelAnswer", popup.gameObject, false);
@@ -234,7 +257,9 @@ public static partial class Scenes
         Game6Manager game = Add<Game6Manager>(Obj("Game6Manager"));
         for (int i = 1; i <= 4; i++)
         {
-            game.GetType().GetField("btTopCloud" + i).SetValue(game, ButtonObj("btTopCloud" + i, canvas, string.Empty).GetComponent<Button>());
+            GameObject cloud = ButtonObj("btTopCloud" + i, canvas, string.Empty);
+            game.GetType().GetField("btTopCloud" + i).SetValue(game, cloud.GetComponent<Button>());
+            game.GetType().GetField("animCloud" + i).SetValue(game, Add<GUIAnimFREE>(cloud));
             GameObject player = Obj("player" + i, null, i - 2f, i - 1f);
             Game6PlayerLogic logic = Add<Game6PlayerLogic>(player);
             logic.id = i;
@@ -250,6 +275,7 @@ public static partial class Scenes
             game.GetType().GetField("player" + i).SetValue(game, logic);
         }
         game.btOkAnswer = ButtonObj("btOkAnswer", canvas, string.Empty).GetComponent<Button>();
+        game.animButtonOk = Add<GUIAnimFREE>(game.btOkAnswer.gameObject);
         game.txtGameAnswerHint = Label(canvas, "txtGameAnswerHint", "แตะที่ก้อนเมฆเพื่อฟังคำตอบ");
 
         Add<Game6TextUIManager>(Obj("Game6TextUIManager", canvas));
@@ -262,7 +288,7 @@ public static partial class Scenes
         GameObject canvas = Common(out over);
 
         ChoiceGame(Add<GameExam1Manager>(Obj("GameExam1Manager")), canvas);
-        Add<GameExam1TextUIManager>(Obj("GameExam1TextUIManager", canvas));
+        Set(Add<GameExam1TextUIManager>(Obj("GameExam1TextUIManager", canvas)), "txtScore", GameObject.Find("txtScore").GetComponentInChildren<Text>());
         Popup(Add<PopupGameExam1>(Obj("PopupGameExam1", canvas)));
         Add<HearthAnimation>(Obj("HearthAnimation", canvas));
     }

@@ -203,11 +203,12 @@ public class Host
         else go.SendMessage(parts[1]);
     }
 
-    /// <summary>Prints each visible text as "object: text", marking sprites and dimmed buttons.</summary>
+    /// <summary>Prints each visible text as "object: text", marking sprites and dimmed buttons, then the main camera's size.</summary>
     void Show()
     {
         foreach (GameObject go in Engine.SceneObjects)
             if (go.transform.parent == null) Show(go);
+        if (Camera.main != null) Engine.Out.WriteLine("camera: " + Camera.main.orthographicSize.ToString("0.##", CultureInfo.InvariantCulture));
     }
 
     static void Show(GameObject go)

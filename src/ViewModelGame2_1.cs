@@ -221,6 +221,7 @@ public class ViewModelGame2_1 : Singleton<ViewModelGame2_1>
             }
             else
             {
+                CountWrong += 1;
                 ViewControllerGame2_1.Instance.onInCorrectAnswer();
 
                 if(whichBt == SpriteControllerGame2_1.TYPE_BT_CHOICE1)
@@ -231,7 +232,6 @@ public class ViewModelGame2_1 : Singleton<ViewModelGame2_1>
                 {
                     whichBTDisable = SpriteControllerGame2_1.TYPE_BT_CHOICE1;
                 }
-                CountWrong += 1;
             }
 			Debug.Log("My answer is = " + MyIsAnswer);
             ViewModelGame2_1.Instance.IsCanClick = false;

@@ -1,6 +1,8 @@
 // Stand-in for DOTween (DG.Tweening), written from the game's calls: tweens really move their
 // transform over scaled time, a sequence plays its tweens in order, and OnComplete runs when a
-// tween ends. A hidden kept object updates them each frame, as DOTween's own does.
+// tween ends. A hidden kept object updates them each frame, as DOTween's own does; as its safe mode
+// does, a tween whose target is gone is killed without its callback, and one whose callback throws
+// is logged and dropped.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -14,6 +16,7 @@ namespace DG.Tweening
     {
         internal float delay, elapsed;
         internal TweenCallback onComplete;
+        internal bool killed;
 
         /// <summary>Advances the tween; true once it has finished.</summary>
         internal bool Advance(float dt)
@@ -21,7 +24,7 @@ namespace DG.Tweening
             elapsed += dt;
             if (elapsed < delay) return false;
             if (!Play(elapsed - delay)) return false;
-            if (onComplete != null) onComplete();
+            if (!killed && onComplete != null) onComplete();
             return true;
         }
 
@@ -38,7 +41,7 @@ namespace DG.Tweening
 
         internal override bool Play(float time)
         {
-            if (target == null) return true;
+            if (target == null) return killed = true;
             if (from == null) from = target.position;
             Vector3 end = onlyY ? new Vector3(from.Value.x, to.y, from.Value.z) : to;
             target.position = Vector3.Lerp(from.Value, end, duration <= 0 ? 1 : System.Math.Min(1f, time / duration));
@@ -58,6 +61,7 @@ namespace DG.Tweening
             while (queue.Count > 0)
             {
                 if (!queue[0].Advance(dt)) return false;
+                if (queue[0].killed) return killed = true;
                 queue.RemoveAt(0);
                 dt = 0;
             }
@@ -91,7 +95,17 @@ namespace DG.Tweening
         void Update()
         {
             foreach (Tween t in DOTween.active.ToArray())
-                if (t.Advance(Time.deltaTime)) DOTween.active.Remove(t);
+            {
+                try
+                {
+                    if (t.Advance(Time.deltaTime)) DOTween.active.Remove(t);
+                }
+                catch (System.Exception e)
+                {
+                    Debug.Log("DOTween: callback failed, tween dropped: " + e.Message);
+                    DOTween.active.Remove(t);
+                }
+            }
         }
     }
 

@@ -149,13 +149,14 @@ public class Game1To3Tests
                     game.Run("wait 1.2");
                     Assert.Equal("x: 0", Shown("txtHearth"));
                     Assert.Equal("0", Shown("txtGameOverTotalScore"));
+                    Assert.Equal("Game Over", Shown("txtGameOver"));
                 }
                 if (id != 6)
                 {
                     continue;
                 }
                 string first = word.Vocab.Substring(0, 1).ToUpper();
-                game.Run(Key(first), "wait 0.5");
+                Assert.Contains("txtScoreSpacial(Clone): +10", game.Run(Key(first), "wait 0.5", "show"));
                 Assert.StartsWith(first, word.TxtUp.text);
                 Assert.Equal("Score : 0", Shown("txtScore"));
                 game.Run("wait 0.7");
@@ -189,6 +190,7 @@ public class Game1To3Tests
             using (var game = new Session())
             {
                 game.Run(Open(id));
+                Assert.Equal("กดที่นก Flappy เพื่อเริ่มเล่น!", Shown("txtQuestion"));
                 string said = game.Run("tap FlappyGame3.onCLickFlappy");
                 VocabModel answer = Game3Manager.Instance.AnswerVocab;
                 string[] choices = Enumerable.Range(1, 4).Select(n => Shown("bt" + n)).ToArray();
@@ -215,7 +217,7 @@ public class Game1To3Tests
                 }
                 FlappyGame3 flappy = Session.Find<FlappyGame3>();
                 int score = int.Parse(Shown("txtScore").Substring(8));
-                game.Run("tap Game3Manager.onClickBt" + Buttons(true)[0], "wait 0.5");
+                Assert.Contains("animTxtScoreSpacial(Clone): +10", game.Run("tap Game3Manager.onClickBt" + Buttons(true)[0], "wait 0.5", "show"));
                 Assert.True(flappy == null, "killed");
                 Assert.Equal("1/14", Shown("txtGameStatus"));
                 Assert.Equal("Score : " + score, Shown("txtScore"));
@@ -275,6 +277,7 @@ public class Game1To3Tests
             }
             game.WaitUntil(() => GameObject.Find("txtGameOver") != null);
             Assert.Equal("Game Over", Shown("txtGameOver"));
+            Assert.Equal("4/15", Shown("txtGameOverSummary"));
 
             // No answers: the mummy walks into the Finish.
             game.Run("tap ButtonUIManager.OnClickPlayGameOver", "wait 0.3");

@@ -157,16 +157,19 @@ public class Game4ToExamTests
             Game6Manager g = Game6Manager.Instance;
             Assert.Contains("TextQuestion1: " + g.Vocab1.Mean, start);
             Assert.Contains(PlayerFor(1) + ": " + g.Vocab1.Vocab, start);
+            Assert.DoesNotContain("btTopCloud1:", start);
+            Assert.DoesNotContain("btOkAnswer:", start);
             string placed = game.Run(Drag(1, 1), Drag(2, 2), Drag(3, 3), Drag(4, 4), "wait 3", "show");
             Assert.Contains("txtGameAnswerHint: ", placed);
             Assert.Equal(Score(start) + 4, Score(placed));
+            Assert.Contains("btTopCloud1: " + g.Vocab1.Vocab + " [dimmed]", placed);
             Assert.DoesNotContain("[dimmed]\nTextQuestion", placed);
             string clouds = game.Run(Each("tap Game6Manager.onClickCloundAnswer", new object[] { 1, 2, 3, 4 }, "show"));
             Assert.Contains("[speech] " + g.Vocab4.Vocab, clouds);
             Assert.Contains("btTopCloud4: " + g.Vocab4.Vocab + "\n", clouds);
             Assert.Contains("btOkAnswer: Next", clouds);
             string next = game.Run("tap Game6Manager.onClickCheckAnswer", "wait 1", "show");
-            Assert.Contains("btTopCloud1: " + g.Vocab1.Vocab + " [dimmed]", next);
+            Assert.DoesNotContain("btTopCloud1:", next);
             Assert.Contains("txtTimes: 29.", next);
             string wrong = game.Run(Drag(1, 2), Drag(2, 1), Drag(3, 3), Drag(4, 4), "wait 3", "show");
             Assert.Equal(Score(start) + 6, Score(wrong));
@@ -258,6 +261,20 @@ public class Game4ToExamTests
             Assert.DoesNotContain("txtTimes: 0:00", right);
             game.Run("tap Game5Manager.onClickNextGame", "wait 0.1");
             Assert.Contains("txtLife: x3", game.Run(Answer(false), "wait 16", "show"));
+        }
+    }
+
+    [Fact]
+    public void Rule_Tweens_LeavingGame6MidFlightKillsItsHeartsAndLaterHeartsStillScore()
+    {
+        using (Session game = new Session())
+        {
+            Open(game, 24, "tap LevelSelectManager.onClickButtonGoToExam");
+            game.Run(Drag(1, 1), Drag(2, 2), Drag(3, 3), Drag(4, 4), "wait 0.85", "tap ButtonUIManager.OnClickMenuPause", "tap ButtonUIManager.OnClickDialogYes", "wait 0.5");
+            game.Run("tap GameMenuManager.OnClickGame1 19", "wait 0.5", "tap LevelSelectManager.OnButtonClick 1", "wait 0.6");
+            int score = Score(game.Run("tap Game5Manager.onClickNextGame", "wait 0.1", "show"));
+            Assert.Equal(score + 1, Score(game.Run(Answer(true), "wait 1.5", "show")));
+            Assert.DoesNotContain("Exception", game.All);
         }
     }
 

@@ -225,13 +225,13 @@ public class MenuTests
     [Fact]
     public void Job18_ScreenFit_NarrowScreenWidensCameraWideKeepsIt()
     {
-        using (var game = new Session("--screen", "1080x1920"))
+        using (var game = new Session("--screen", "1440x1080"))
         {
-            Assert.InRange(UnityEngine.Camera.main.orthographicSize, 15.7f, 15.9f);
+            Assert.Contains("camera: 6.67\n", game.Run("show"));
         }
         using (var game = new Session("--screen", "1920x1080"))
         {
-            Assert.Equal(5f, UnityEngine.Camera.main.orthographicSize, 3);
+            Assert.Contains("camera: 5\n", game.Run("show"));
         }
     }
 

@@ -22,7 +22,7 @@ public class VocabTests
     }
 
     [Fact]
-    public void EveryListLoadsAndGivesFourDistinctWordsWithOneAnswerAndAMissingLetterQuestion()
+    public void EveryListLoadsWithDistinctMeaningsAndGivesFourDistinctWordsWithOneAnswerAndAMissingLetterQuestion()
     {
         using (Session game = new Session())
         {
@@ -35,6 +35,7 @@ public class VocabTests
             {
                 vocab.selectVocabCategory(list.Filename);
                 Assert.True(vocab.getSize() >= 12, list.Filename);
+                Assert.Equal(vocab.getSize(), Enumerable.Range(0, vocab.getSize()).Select(i => vocab.getVocab(i).Mean).Distinct().Count());
                 List<VocabModel> four = vocab.getVocabRandomWithSize(4);
                 Assert.Equal(4, four.Select(v => v.Id).Distinct().Count());
                 Assert.Single(four, v => v.IsAnswer == "1");
