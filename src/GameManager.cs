@@ -228,12 +228,12 @@ public class GameManager : Singleton<GameManager>
 
         currentSelectGame = PlayerPerfManager.Instance.getInt(PlayerPerfManager.KeyCurrentSelectGame);
 
-        levelMax = PlayerPerfManager.Instance.getInt(PlayerPerfManager.KeyLevelGameMax + currentSelectGame);
-
         if (currentSelectGame == 0)
         {
             currentSelectGame = 1;
 		}
+
+        levelMax = PlayerPerfManager.Instance.getInt(PlayerPerfManager.KeyLevelGameMax + currentSelectGame);
 
         Debug.Log("CurrentSelectGame : " + currentSelectGame);
 

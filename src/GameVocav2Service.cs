@@ -5,7 +5,7 @@ using UnityEngine.Networking;
 using Boomlagoon.JSON;
 
 public class GameVocav2Service : Singleton<GameVocav2Service> {
-	public static string url_get = "http://203.0.113.10/ads_state.php?id=66";
+	public static string url_get = "https://203.0.113.10/ads_state.php?id=66";
 	public static string url_post ="https://www.service.example/webservice/app_service/rest/app/get_emergencys";
 
 	private class objJSON {
@@ -46,24 +46,25 @@ public class GameVocav2Service : Singleton<GameVocav2Service> {
 		{
 			AM = new ServiceModel();
 
+			AM.Am_appname = "เก่งศัพท์อังกฤษ with game Lite";
+			AM.Am_banner_id = string.Empty;
+			AM.Am_fullscreen_id = string.Empty;
+			AM.Am_analytic_id = string.Empty;
+			AM.Am_status = "3";
+			AM.Am_menu = "menu=off";
+			AM.Am_mod = "10";
+			AM.Am_fban_banner = string.Empty;
+			AM.Am_fban_fullScreen = string.Empty;
+			AM.Am_code_versoin = "1";
+			AM.Am_update_apk_url = string.Empty;
+			AM.Am_update_apk_msg = string.Empty;
+			AM.Am_dev_message = string.Empty;
+			AM.Am_dev_message_go = "ให้คะแนน";
+			AM.Am_help_url = string.Empty;
+
 			if(isInternetConnected()){
 				StartCoroutine(callServiceGet(url_get));
 			}else{
-				AM.Am_appname = "เก่งศัพท์อังกฤษ with game Lite";
-				AM.Am_banner_id = string.Empty;
-				AM.Am_fullscreen_id = string.Empty;
-				AM.Am_analytic_id = string.Empty;
-				AM.Am_status = "3";
-				AM.Am_menu = "menu=off";
-				AM.Am_mod = "10";
-				AM.Am_fban_banner = string.Empty;
-				AM.Am_fban_fullScreen = string.Empty;
-				AM.Am_code_versoin = "1";
-				AM.Am_update_apk_url = string.Empty;
-				AM.Am_update_apk_msg = string.Empty;
-				AM.Am_dev_message = string.Empty;
-				AM.Am_dev_message_go = "ให้คะแนน";
-				AM.Am_help_url = string.Empty;
 				updateVisibleGameMore();
 			}
 
@@ -90,12 +91,13 @@ public class GameVocav2Service : Singleton<GameVocav2Service> {
 	}
 
 	IEnumerator callServiceGet(string url){
-		UnityWebRequest request = UnityWebRequest.Get(url);
+		using UnityWebRequest request = UnityWebRequest.Get(url);
 
 		yield return request.SendWebRequest();
 
 		if(request.isNetworkError || request.isHttpError){
 			Debug.Log(request.error);
+			updateVisibleGameMore();
 		}else{
 			string aaa = request.downloadHandler.text;
 
@@ -104,6 +106,10 @@ public class GameVocav2Service : Singleton<GameVocav2Service> {
 			Debug.Log("get response utf8 : "+decode);
 
 			JSONArray json = JSONArray.Parse(decode);
+			if(json == null){
+				updateVisibleGameMore();
+				yield break;
+			}
 
 			AM.Am_appname = getStringObject(json[0],"appname");
 			AM.Am_banner_id = getStringObject(json[0],"banner_id");

@@ -77,7 +77,7 @@ public class PopupManager : Singleton<PopupManager>
     {
         Material m = mainRenderer.material;
         Color32 c = mainRenderer.material.color;
-        mainRenderer.material = null; //default material
+        mainRenderer.material = new Material(m); //flash copy of the material
         mainRenderer.material.color = Color.white; //flash color
         yield return new WaitForSeconds(0.05f);
         mainRenderer.material = m;

@@ -46,7 +46,7 @@ seq.SetLoops(1);
         GUIAnimFREE guiAnim = (GUIAnimFREE)Instantiate(anim, new Vector3(0, 158, 0), Quaternion.identity);
 
         guiAnim.m_MoveIn.MoveFrom = GUIAnimFREE.ePosMove.LocalPosition;
-        guiAnim.m_MoveIn.Position = position;
+        guiAnim.m_MoveIn.Position = pos;
         guiAnim.m_MoveIn.Time = 4f;
         guiAnim.m_MoveIn.Enable = true;
 

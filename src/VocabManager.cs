@@ -163,7 +163,8 @@ public class VocabManager : Singleton<VocabManager> {
 		VocabCategory vocabCategory = new VocabCategory (filename, thainame, category_id);
 		if (ListVocabCategory == null) {
 			ListVocabCategory = new Dictionary<int, VocabCategory> ();
-		} else {
+		} else if (ListVocabList.Count == 0) {
+			// Only the first entry of a new catalogue starts the dictionary afresh.
 			ListVocabCategory.Clear ();
 
 		}
@@ -349,9 +350,9 @@ public class VocabManager : Singleton<VocabManager> {
 		List<VocabModel> listReturn = new List<VocabModel>();
 		int currentWord = 0;
 		while(true) {
-			// Positions are drawn from [0, Size - size - 2), and any out-of-range result falls
-			// back to 0. With Size 600 and size 4, only entries 0 to 593 can be picked.
-			int maxSize = getSize() - size - 2;
+			// Positions are drawn from [0, Size), so with Size 600 any entry 0 to 599 can be
+			// picked; an out-of-range result falls back to 0.
+			int maxSize = getSize();
 			int pos = UnityEngine.Random.Range(0,maxSize);
 
 			if(pos >= maxSize || pos < 0) {
@@ -397,7 +398,7 @@ public class VocabManager : Singleton<VocabManager> {
 		List<VocabModel> listReturn = new List<VocabModel>();
 		int currentWord = 0;
 		while(true) {
-			int maxSize = getSize() - size - 2;;
+			int maxSize = getSize();
 			int pos = UnityEngine.Random.Range(0,maxSize);
 
 			if(pos >= maxSize || pos < 0) {

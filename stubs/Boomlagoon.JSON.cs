@@ -72,12 +72,17 @@ namespace Boomlagoon.JSON
 
         internal JSONArray(JsonArray arr) { this.arr = arr; }
 
-        /// <summary>Throws JsonException on malformed text, FormatException if the root is not an array.</summary>
+        /// <summary>Null when the text is malformed or its root is not an array.</summary>
         public static JSONArray Parse(string text)
         {
-            if (JsonNode.Parse(text) is JsonArray a)
-                return new JSONArray(a);
-            throw new System.FormatException("JSON text is not an array");
+            try
+            {
+                return JsonNode.Parse(text) is JsonArray a ? new JSONArray(a) : null;
+            }
+            catch (JsonException)
+            {
+                return null;
+            }
         }
 
         public JSONValue this[int index] { get { return new JSONValue(arr[index]); } }

@@ -116,6 +116,7 @@ public class Game1To3Tests
             x = flappy.transform.position.x;
             game.Run("wait 0.5");
             Assert.True(flappy.transform.position.x > x + 1, "flies right");
+            Assert.DoesNotContain("Exception", game.All);
         }
     }
 

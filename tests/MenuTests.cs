@@ -32,13 +32,19 @@ public class MenuTests
         return VocabManager.Instance.DataNode[0]["filename"];
     }
 
-    /// <summary>Starts the stand-in ads server on a free port and plays one session against it.</summary>
-    static void Online(Action<Session> play)
+    static int FreePort()
     {
         var probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
         int port = ((IPEndPoint)probe.LocalEndpoint).Port;
         probe.Stop();
+        return port;
+    }
+
+    /// <summary>Starts the stand-in ads server on a free port and plays one session against it.</summary>
+    static void Online(Action<Session> play)
+    {
+        int port = FreePort();
         var server = AdsServer.Serve("http://127.0.0.1:" + port + "/", Path.Combine(AppContext.BaseDirectory, "ads_state.json"));
         try
         {
@@ -63,6 +69,11 @@ public class MenuTests
             Assert.Contains("[android] setupAds(3, , , , , , 10)", game.All);
             Assert.Contains("[android] onHideBanner(เก่งศัพท์อังกฤษ with game Lite)", game.All);
             Assert.DoesNotContain("เกมคำศัพท์อื่นๆ", shown);
+        }
+        using (var game = new Session("--service", "http://127.0.0.1:" + FreePort()))
+        {
+            game.Run("wait 0.2");
+            Assert.Contains("[android] setupAds(3, , , , , , 10)", game.All);
         }
         Online(game =>
         {

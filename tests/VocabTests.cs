@@ -31,6 +31,8 @@ public class VocabTests
             vocab.initAllVocabCategory();
             List<VocabList> lists = vocab.ListVocabList;
             Assert.Equal(21, lists.Count);
+            vocab.selectVocabCategory(VocabCategory.VOCAB_CATEGORY_NOUN + 1);
+            Assert.Equal("vocab_NOUN", (string)vocab.DataNode[0]["filename"]);
             foreach (VocabList list in lists)
             {
                 vocab.selectVocabCategory(list.Filename);

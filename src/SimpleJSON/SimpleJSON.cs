@@ -289,9 +289,9 @@ namespace SimpleJSON
             {
                 if (result.Length > 3) result += ", ";
                 result += "\n" + s;
-                // Keys are written here as they are, without Escape. Values recurse with prefix +
-                // 1, so each nesting level adds two spaces.
-                result += string.Format("\"{0}\": {1}", N.Key  , N.Value.ToJSON(prefix + 1));
+                // Keys pass through Escape. Values recurse with prefix + 1, so each nesting level
+                // adds two spaces.
+                result += string.Format("\"{0}\": {1}", Escape(N.Key)  , N.Value.ToJSON(prefix + 1));
             }
                 
             result += "\n" + s + "}";

@@ -15,6 +15,10 @@ namespace UnityEngine
     public class Material : Object
     {
         public Color color { get; set; } = Color.white;
+
+        public Material() { }
+
+        public Material(Material source) { color = source.color; }
     }
 
     public class AudioSource : Behaviour
@@ -64,13 +68,7 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        Material material_;
-
-        public Material material
-        {
-            get { return material_ ?? (material_ = new Material()); }
-            set { material_ = value; }
-        }
+        public Material material { get; set; } = new Material();
     }
 
     public class SpriteRenderer : Renderer

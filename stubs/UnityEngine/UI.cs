@@ -110,7 +110,7 @@ namespace UnityEngine.Networking
     public class UnityWebRequestAsyncOperation : AsyncOperation { }
 
     /// <summary>Gets for real; the request completes before the coroutine's next frame.</summary>
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         string url;
         public bool isNetworkError { get; private set; }
@@ -139,6 +139,9 @@ namespace UnityEngine.Networking
             }
             return new UnityWebRequestAsyncOperation { isDone = true };
         }
+
+        /// <summary>Nothing native to release here; the client is closed after each request.</summary>
+        public void Dispose() { }
     }
 }
 
