@@ -75,7 +75,7 @@ public class CreateButtonVocab : Singleton<CreateButtonVocab>
         }
         else
         {
-            int randI = UnityEngine.Random.Range(9, 12);
+            int randI = UnityEngine.Random.Range(8, 12);
             StartCoroutine(shuffleSpawnButton(strDistraction[randI]));
 
         }

@@ -179,6 +179,7 @@ public class Game4Manager : Singleton<Game4Manager>
 
         string strScore = "4";
         speechCount = 3;
+        BtSpeak.SetActive(true);
         GamePositionWord = 0;
 
         life = 3;

@@ -34,7 +34,7 @@ public class Game5TextUIManager : Singleton<Game5TextUIManager> {
             + levelGameMax + " | gameCorrect : " + gameCorrect + " | gameWrong : " + gameWrong + " | gameTotal : " + gameTotal);
 
         txtGameOverSummary.text = gameCorrect + gameWrong + "/" + gameTotal;
-        float percent = 100 - gameWrong;
+        float percent = 100 - gameWrong * 100 / gameTotal;
         if (!isGameClear)
             percent = 0;
         this.txtGameOverPercent.text = string.Empty + percent;

@@ -91,7 +91,7 @@ public class Game6Manager : Singleton<Game6Manager>
             times += Time.deltaTime;
             timesCount = GAME_TIMES - times;
             Singleton<Game6TextUIManager>.Instance.updateTextTimes(timesCount);
-            if (System.Math.Round(timesCount) <= 0)
+            if (timesCount <= 0)
             {
                 Singleton<Game6TextUIManager>.Instance.updateTextTimes(0);
                 isGamePause = true;
@@ -247,7 +247,7 @@ public class Game6Manager : Singleton<Game6Manager>
     }
     private void startGame()
     {
-        int randomPost = Random.Range(1, 4);
+        int randomPost = Random.Range(1, 5);
         switch (randomPost)
         {
             case 1:
@@ -353,7 +353,7 @@ public class Game6Manager : Singleton<Game6Manager>
         AudioSource.PlayOneShot(Singleton<SoundManager>.Instance.SoundClick);
         if (!isShowAnswer)
         {
-            isShowAnswer = true;
+            doShowAnswer();
         }
         else
         {

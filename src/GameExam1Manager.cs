@@ -160,7 +160,7 @@ public class GameExam1Manager : Singleton<GameExam1Manager> {
             }
 
 
-            if (Mathf.Round(times) <= 0) {
+            if (times <= 0) {
                 txtTimes.setText("0:00");
                 gridButton.SetActive(false);
                 isGamePause = true;
@@ -277,8 +277,9 @@ public class GameExam1Manager : Singleton<GameExam1Manager> {
     }
 
     IEnumerator enuNextGame(float sec) {
+        int test = gameCurrent;
         yield return new WaitForSeconds(sec);
-        if (!isGamePause) {
+        if (!isGamePause && test == gameCurrent) {
             startGame();
         }
     }

@@ -67,9 +67,11 @@ public class Game4ToExamTests
             Assert.Contains("txtGameOver: Game Clear!", game.Run("wait 1.1", "show"));
             game.Run("tap ButtonUIManager.OnClickPlayGameOver", "wait 0.5", "tap LevelSelectManager.OnButtonClick 1", "wait 0.6",
                 "tap Game4ButtonClick.onBtShowAnswerNext", "wait 1");
+            game.Run(Enumerable.Repeat("tap Game4ButtonClick.onClickSpeak", 3).ToArray());
             string over = game.Run(Each("tap Game4ButtonClick.onBtComponentClick", Enumerable.Repeat(WrongWord(), 3), "wait 1.1", "show"));
             Assert.Contains("txtHearth: x0", over);
             Assert.Contains("txtGameOverPercent: 0", over);
+            Assert.Contains("BtSpeak: ", game.Run("tap ButtonUIManager.OnCLickResetGameOver", "wait 1", "show"));
         }
     }
 
@@ -109,15 +111,22 @@ public class Game4ToExamTests
                 string answered = game.Run(Answer(true), "show");
                 Assert.Contains("txtVocab: " + g.GameVocab, answered);
                 Assert.Equal(Score(shown), Score(answered));
+                for (int i = 0; i < 2; i++)
+                {
+                    game.Run("wait 1.5", "tap Game5Manager.onClickNextGame", "wait 0.1");
+                    game.Run(Answer(false));
+                }
                 for (int i = 0; i < 20; i++)
                 {
                     Assert.Equal(Score(shown) + i + 1, Score(game.Run("wait 1.5", "show")));
                     game.Run("tap Game5Manager.onClickNextGame", "wait 0.1");
                     game.Run(i < 19 ? Answer(true) : "show");
                 }
-                Assert.Contains("txtGameOver: Game Clear!", game.Run("wait 1.1", "show"));
+                string clear = game.Run("wait 1.1", "show");
+                Assert.Contains("txtGameOver: Game Clear!", clear);
+                Assert.Contains("txtGameOverPercent: 90", clear);
                 Assert.Equal(2, PlayerPrefs.GetInt("KeyLevelGameMax23"));
-                Assert.Equal(3, PlayerPrefs.GetInt("KeyUnlockGame1StarLevel_23_1"));
+                Assert.Equal(2, PlayerPrefs.GetInt("KeyUnlockGame1StarLevel_23_1"));
                 game.Run("tap ButtonUIManager.OnClickPlayGameOver", "wait 0.5", "tap LevelSelectManager.OnButtonClick 1", "wait 0.6");
                 string over = LoseGame5(game);
                 Assert.Contains("txtLife: x0", over);
@@ -176,6 +185,7 @@ public class Game4ToExamTests
             Assert.Contains(PlayerFor(1) + ": " + g.Vocab1.Vocab + " [dimmed]", wrong);
             Assert.Contains(PlayerFor(2) + ": " + g.Vocab2.Vocab + " [dimmed]", wrong);
             Assert.Contains(PlayerFor(3) + ": " + g.Vocab3.Vocab + "\n", wrong);
+            Assert.Contains("btTopCloud1: ", game.Run("tap Game6Manager.onClickCheckAnswer", "wait 1", "tap Game6Manager.onClickCheckAnswer", "wait 1", "show"));
         }
     }
 
@@ -205,6 +215,9 @@ public class Game4ToExamTests
             }
             game.Run("tap ButtonUIManager.OnCLickResetGameOver", "wait 0.6", "tap GameExam1Manager.onClickNextGame", "wait 0.1");
             Assert.Contains("txtScore: Score : 1", game.Run(ExamAnswer(true), "wait 1.1", "show"));
+            game.Run("wait 58.2");
+            game.Run(ExamAnswer(false), "wait 2.3", "tap GameExam1Manager.onClickNextGame");
+            Assert.Contains("txtQuestion: " + GameExam1Manager.Instance.GameVocab + " คือ ", game.Run(ExamAnswer(true), "wait 0.5", "show"));
             Assert.Equal(5, PlayerPrefs.GetInt("KeyScoreExam1"));
         }
     }
@@ -288,7 +301,7 @@ public class Game4ToExamTests
             int[] stars = { 3, 2, 2, 1 };
             for (int i = 0; i < wrong.Length; i++)
             {
-                Game5TextUIManager.Instance.updateGameOverText(true, 20, wrong[i], 20);
+                Game5TextUIManager.Instance.updateGameOverText(true, 100, wrong[i], 100);
                 Assert.Equal(stars[i], PlayerPrefs.GetInt("KeyUnlockGame1StarLevel_19_1"));
             }
         }
