@@ -71,7 +71,7 @@ public class Game4TextUIManager : Singleton<Game4TextUIManager>
 
         txtGameOverSummary.text = gameCorrect + gameWrong + "/" + gameTotal;
 
-        float percent = 100 - gameWrong;
+        float percent = 100 - gameWrong * 100 / gameTotal;
 
         if (!isGameClear)
         {

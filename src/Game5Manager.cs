@@ -199,7 +199,7 @@ public class Game5Manager : Singleton<Game5Manager> {
                 txtTimes.setText(showTime);
             }
 
-            if (Mathf.Round(times) <= 0) {
+            if (times <= 0) {
                 updateIncorrectAndTimesUp();
                 txtTimes.setText("0:00");
                 gridButton.SetActive(false);

@@ -64,7 +64,9 @@ public class Game4ToExamTests
                 game.Run("tap Game4ButtonClick.onBtShowAnswerNext", "wait 1");
                 game.Run(Each("tap Game4ButtonClick.onBtComponentClick", Game4Manager.Instance.ListVocab.ToList()));
             }
-            Assert.Contains("txtGameOver: Game Clear!", game.Run("wait 1.1", "show"));
+            string clear = game.Run("wait 1.1", "show");
+            Assert.Contains("txtGameOver: Game Clear!", clear);
+            Assert.Contains("txtGameOverPercent: 94", clear);
             game.Run("tap ButtonUIManager.OnClickPlayGameOver", "wait 0.5", "tap LevelSelectManager.OnButtonClick 1", "wait 0.6",
                 "tap Game4ButtonClick.onBtShowAnswerNext", "wait 1");
             game.Run(Enumerable.Repeat("tap Game4ButtonClick.onClickSpeak", 3).ToArray());
@@ -264,7 +266,8 @@ public class Game4ToExamTests
             string running = game.Run("wait 14", "show");
             Assert.Contains("txtLife: x5", running);
             Assert.DoesNotContain("txtVocab: ", running);
-            string timedOut = game.Run("wait 1", "show");
+            Assert.Contains("txtLife: x5", game.Run("wait 0.9", "show"));
+            string timedOut = game.Run("wait 0.2", "show");
             Assert.Contains("txtTimes: 0:00", timedOut);
             Assert.Contains("txtLife: x4", timedOut);
             Assert.Contains("txtVocab: " + Game5Manager.Instance.GameVocab, timedOut);
