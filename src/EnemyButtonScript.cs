@@ -25,7 +25,8 @@ public class EnemyButtonScript : MonoBehaviour
     private UnityEngine.UI.Image imageSpeak;
 
     /// <summary>
-    /// Set to VocabGameLength once no blanks remain, which triggers the solve.
+    /// Set to VocabGameLength once no blanks remain, which triggers the solve; a solved word takes no
+    /// more letters.
     /// </summary>
     private int countCorrect = 0;
 
@@ -132,6 +133,10 @@ public class EnemyButtonScript : MonoBehaviour
     /// </summary>
     public void checkVocab(string searchChar)
     {
+        if (CountCorrect >= VocabGameLength)
+        {
+            return;
+        }
         Vocab = Vocab.ToUpper();
         string txt = InitWord;
         if (vocab.Contains(searchChar))
@@ -193,15 +198,15 @@ public class EnemyButtonScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Of all the words checking this tap, the first to run after 0.1 s sees IsClickButton false,
-    /// claims the tap and judges it once. If no word matched, it counts a wrong guess; otherwise it
-    /// queues a 10-point pop-up when the letter is new for this word. The shared count is then
-    /// zeroed for the next tap.
+    /// Of all the words checking this tap, the first to run after 0.1 s that holds the letter, or
+    /// the first at all when no word matched, sees IsClickButton false, claims the tap and judges it
+    /// once. If no word matched, it counts a wrong guess; otherwise it queues a 10-point pop-up at
+    /// this word when the letter is new for it. The shared count is then zeroed for the next tap.
     /// </summary>
     private IEnumerator waitForDecision(string search)
     {
         yield return new WaitForSeconds(0.1f);
-        if (!Singleton<Game2Manager>.Instance.IsClickButton)
+        if (!Singleton<Game2Manager>.Instance.IsClickButton && (Singleton<Game2Manager>.Instance.CountIsCorrectRound == 0 || Vocab.Contains(search)))
         {
             Singleton<Game2Manager>.Instance.IsClickButton = true;
             Debug.Log("countCorrect : " + CountCorrect + " | wrong : " + CountWrong + " | gameEnd : " + VocabGameLength + " | countIsCorrectRound : " + Singleton<Game2Manager>.Instance.CountIsCorrectRound);

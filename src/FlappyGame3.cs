@@ -60,7 +60,7 @@ public class FlappyGame3 : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (Anim.m_MoveIn.Done)
+        if (Anim.m_MoveIn.Done && !IsDead)
         {
             Singleton<Game3Manager>.Instance.DecreaseLife();
             destroyObject();
@@ -148,7 +148,6 @@ public class FlappyGame3 : MonoBehaviour
     {
         Material m = mainRenderer.material;
         Color32 c = mainRenderer.material.color;
-        mainRenderer.material = null;
         mainRenderer.material.color = Color.white;
 
         yield return new WaitForSeconds(0.05f);

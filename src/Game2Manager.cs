@@ -107,20 +107,21 @@ public class Game2Manager : Singleton<Game2Manager>
     public AudioSource AudioSource { get => audioSource; set => audioSource = value; }
     public int CountIsCorrectRound { get => countIsCorrectRound; set => countIsCorrectRound = value; }
     /// <summary>
-    /// Cleared by each letter tap and set by the first word's waitForDecision, so a tap is judged
-    /// once however many words are on screen.
+    /// Cleared by each letter tap and set by the waitForDecision that claims the tap, so a tap is
+    /// judged once however many words are on screen.
     /// </summary>
     public bool IsClickButton { get; internal set; }
     public int Score { get => score; set => score = value; }
 
     /// <summary>
-    /// After a 0.01 s wait, starts the timer, hides the countdown panel and spawns the first word.
+    /// After a 0.01 s wait, starts the timer afresh, hides the countdown panel and spawns the first
+    /// word.
     /// </summary>
     private IEnumerator delayStartGame()
     {
         float timesDelay = 0.01f;
         yield return new WaitForSeconds(timesDelay);
-        isStartTime = true;
+        resetTimes();
         panelCountStartGame.MoveOut();
         spawnEnemy();
     }
@@ -244,14 +245,14 @@ public class Game2Manager : Singleton<Game2Manager>
 
     private void Update()
     {
-        if (isStartTime)
+        if (isStartTime && ListBtEnemy.Count > 0)
         {
             Timeleft = Time.time - startTime;
             //Info Timer
             float seconds = gameTime - Timeleft;
             // A timeout is charged as a full set of wrong guesses. Setting 7 makes DecreaseGuess
             // reach 8, take a life and reset the count, and then the timer restarts for the same
-            // word. Once no lives remain the timer stops.
+            // word. Once no lives remain the timer stops. With no word on screen nothing is timed.
             if (seconds <= 0)
             {
                 CountGuessWrong = 7;
@@ -465,12 +466,15 @@ public class Game2Manager : Singleton<Game2Manager>
             handlerGameOver(true);
         }
         // When every word on screen is solved, letter input is locked and dimmed, the next round
-        // is queued and the solved word is pushed upward.
+        // is queued unless the game is won, and the solved word is pushed upward.
         if (countTimesCorrect >= ListBtEnemy.Count)
         {
             IsCanClickButton = false;
             disableOrEnableAlphabetButton(false);
-            StartCoroutine(IenuGameNext());
+            if (gameCorrect < gameTotal)
+            {
+                StartCoroutine(IenuGameNext());
+            }
             gameObject.GetComponent<Rigidbody2D>().AddForce(new Vector2(0, 200));
 
         }

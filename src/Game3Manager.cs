@@ -228,13 +228,13 @@ public class Game3Manager : Singleton<Game3Manager>
 
         gameCorrect = 0;
         gameWrong = 0;
-        gameTotal = 12 + (gameLevel * 2);
         gameLife = 5;
 
         if (gameLevel == 0)
         {
             gameLevel = 1;
         }
+        gameTotal = 12 + (gameLevel * 2);
 
         Debug.Log("Game3 : gameID : " + gameidselect + " | gameLevel : " + gameLevel);
 
@@ -428,7 +428,7 @@ public class Game3Manager : Singleton<Game3Manager>
 
     private void checkAnswer(VocabModel v, Button bt, Text txtChoice)
     {
-        if (CurrentTarget != null && isCanClick)
+        if (CurrentTarget != null && isCanClick && txtChoice.text != string.Empty)
         {
             bool isCorrect = false;
             if (gameidselect != 14 && AnswerVocab.Id == v.Id)

@@ -63,7 +63,7 @@ public class Game3TextUIManager : Singleton<Game3TextUIManager>
         Debug.Log("game clear : " + gameLevel + " | " + gameidselect + " | " + max + " | gameCorrect : " + gameCorrect + " | gameWrong : " + gameWrong + " | gameTotal : " + gameTotal);
         txtGameOverSummary.text = (gameCorrect + gameWrong) + "/" + (gameTotal);
 
-        float percent = 100 - gameWrong;
+        float percent = 100 * (gameTotal - gameWrong) / gameTotal;
         if (!isGameClear)
         {
             percent = 0;

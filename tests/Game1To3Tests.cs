@@ -132,7 +132,9 @@ public class Game1To3Tests
             using (var game = new Session())
             {
                 game.Run(Open(id));
-                string shown = game.Run("tap Game2Manager.onClickStartGame", "wait 0.1", "show");
+                // Time spent on the countdown panel is not charged to the first word.
+                string shown = game.Run("wait 5", "tap Game2Manager.onClickStartGame", "wait 0.1", "show");
+                Assert.True(double.Parse(Shown("txtTimes")) > 121.5, Shown("txtTimes"));
                 EnemyButtonScript word = Game2Manager.Instance.ListBtEnemy[0];
                 Assert.Contains("txtUp: " + string.Join(" ", word.Vocab.Select(c => "_")), shown);
                 Assert.Equal(id <= 7, shown.Contains("[speech] " + word.Vocab));
@@ -150,6 +152,25 @@ public class Game1To3Tests
                     Assert.Equal("x: 0", Shown("txtHearth"));
                     Assert.Equal("0", Shown("txtGameOverTotalScore"));
                     Assert.Equal("Game Over", Shown("txtGameOver"));
+                }
+                if (id == 8)
+                {
+                    // More words (start tapped again): a letter only a later word holds scores at that
+                    // word, and a solved word takes no more letters.
+                    var words = Game2Manager.Instance.ListBtEnemy;
+                    EnemyButtonScript later;
+                    while ((later = words.Skip(1).FirstOrDefault(w => w.Vocab.ToUpper().Except(word.Vocab.ToUpper()).Count() >= 2)) == null)
+                    {
+                        game.Run("tap Game2Manager.onClickStartGame", "wait 0.1");
+                    }
+                    char letter = later.Vocab.ToUpper().Except(word.Vocab.ToUpper()).First();
+                    game.Run(Key(letter.ToString()), "wait 0.15");
+                    Vector3 holder = words.First(w => w.Vocab.ToUpper().Contains(letter)).transform.localPosition;
+                    Assert.Equal(holder, GameObject.Find("txtScoreSpacial(Clone)").GetComponent<GUIAnimFREE>().m_MoveIn.Position);
+                    game.Run(word.Vocab.ToUpper().Distinct().SelectMany(c => new[] { Key(c.ToString()), "wait 0.15" }).ToArray());
+                    string none = "ABCDEFGHIJKLMNOPQRSTUVWXYZ".Except(string.Concat(words.Select(w => w.Vocab.ToUpper()))).First().ToString();
+                    game.Run(Key(none), "wait 0.15");
+                    Assert.Equal(words.Count(w => !w.TxtUp.text.Contains("_")) + "/10", Shown("txtGameStatus"));
                 }
                 if (id != 6)
                 {
@@ -171,6 +192,10 @@ public class Game1To3Tests
                 Assert.StartsWith("Game Clear!", Shown("txtGameOver"));
                 Assert.Equal(3, Pref("KeyUnlockGame1StarLevel_6_1"));
                 Assert.Equal(2, Pref("KeyLevelGameMax6"));
+                // Replay after the win: no word before start, and waiting on the countdown costs no life.
+                game.Run("tap ButtonUIManager.OnCLickResetGameOver", "wait 125");
+                Assert.Empty(Game2Manager.Instance.ListBtEnemy);
+                Assert.Equal("x: 3", Shown("txtHearth"));
             }
         }
     }
@@ -224,13 +249,28 @@ public class Game1To3Tests
                 game.Run("wait 0.6");
                 Assert.Equal("Score : " + (score + 10), Shown("txtScore"));
                 game.Run("tap FlappyGame3.onCLickFlappy");
-                game.Run(Buttons(false).Select(n => "tap Game3Manager.onClickBt" + n).ToArray());
+                int[] wrong = Buttons(false);
+                // A faded wrong button tapped again costs nothing more.
+                game.Run("tap Game3Manager.onClickBt" + wrong[0], "tap Game3Manager.onClickBt" + wrong[0]);
+                Assert.Equal("x4", Shown("txtLife"));
+                game.Run(wrong.Select(n => "tap Game3Manager.onClickBt" + n).ToArray());
                 Assert.Equal("x2", Shown("txtLife"));
                 game.Run("tap FlappyGame3.onCLickFlappy");
                 game.Run(Buttons(false).Take(2).Select(n => "tap Game3Manager.onClickBt" + n).ToArray());
                 game.Run("wait 1.2");
                 Assert.Equal("x0", Shown("txtLife"));
                 Assert.Equal("0", Shown("txtGameOverPercent"));
+                // Replay and clear with one wrong answer: 13 of 14 is 92 percent, two stars.
+                game.Run("tap ButtonUIManager.OnCLickResetGameOver", "wait 1.5", "tap FlappyGame3.onCLickFlappy");
+                game.Run("tap Game3Manager.onClickBt" + Buttons(false)[0]);
+                for (int n = 1; n <= 14; n++)
+                {
+                    game.Run("tap FlappyGame3.onCLickFlappy");
+                    game.Run("tap Game3Manager.onClickBt" + Buttons(true)[0], "wait 0.1");
+                }
+                game.WaitUntil(() => GameObject.Find("txtGameOver") != null);
+                Assert.Equal("92", Shown("txtGameOverPercent"));
+                Assert.Equal(2, Pref("KeyUnlockGame1StarLevel_10_1"));
             }
         }
     }
