@@ -19,7 +19,7 @@ public class ButtonAlphabet : MonoBehaviour
 
     public void OnClickButton(Button btClick)
     {
-        // Cleared first, so that only the first word's delayed decision after this tap judges it.
+        // Cleared first, so that only the one word's delayed decision that claims this tap judges it.
         Singleton<Game2Manager>.Instance.IsClickButton = false;
         if (Singleton<Game2Manager>.Instance.IsCanClickButton)
             foreach (EnemyButtonScript enemy in Singleton<Game2Manager>.Instance.ListBtEnemy.ToArray())

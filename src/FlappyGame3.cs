@@ -148,6 +148,7 @@ public class FlappyGame3 : MonoBehaviour
     {
         Material m = mainRenderer.material;
         Color32 c = mainRenderer.material.color;
+        mainRenderer.material = new Material(m);
         mainRenderer.material.color = Color.white;
 
         yield return new WaitForSeconds(0.05f);

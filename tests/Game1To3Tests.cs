@@ -272,6 +272,7 @@ public class Game1To3Tests
                 game.WaitUntil(() => GameObject.Find("txtGameOver") != null);
                 Assert.Equal("92", Shown("txtGameOverPercent"));
                 Assert.Equal(2, Pref("KeyUnlockGame1StarLevel_10_1"));
+                Assert.DoesNotContain("Exception", game.All);
             }
         }
     }
