@@ -32,6 +32,10 @@ public class ButtonSkillManager :Singleton<ButtonSkillManager>
     /// count.
     /// </summary>
     bool isHelp1Enable = true;
+    /// <summary>
+    /// Counts level resets, so a cooldown started before a reset does not reopen the button.
+    /// </summary>
+    int help1Round;
 
     // Use this for initialization
     void Start()
@@ -55,7 +59,7 @@ public class ButtonSkillManager :Singleton<ButtonSkillManager>
             btHelp1Animate.GetComponent<SpriteRenderer>().color = a;
             // The coroutine reopens the button only if uses remain, so the last use leaves it
             // locked.
-            StartCoroutine(wait10SecForUseAgain());
+            StartCoroutine(wait10SecForUseAgain(help1Round));
 
             PopupManager.Instance.startFlash(btHelp1Animate.GetComponent<Renderer>());
             var newPlayer =  Instantiate(player, spawnPosition, Quaternion.identity);
@@ -76,10 +80,10 @@ public class ButtonSkillManager :Singleton<ButtonSkillManager>
         
     }
 
-    IEnumerator wait10SecForUseAgain()
+    IEnumerator wait10SecForUseAgain(int round)
     {
         yield return new WaitForSeconds(10f);
-        if (GameManager.Instance.help1Use > 0)
+        if (GameManager.Instance.help1Use > 0 && round == help1Round)
         {
             var a = btHelp1Animate.GetComponent<SpriteRenderer>().color;
             a.a = 1f;
@@ -138,9 +142,11 @@ public class ButtonSkillManager :Singleton<ButtonSkillManager>
             var c = btHelp1Animate.GetComponent<SpriteRenderer>().color;
             c.a = 1f;
             btHelp1Animate.GetComponent<SpriteRenderer>().color = c;
-            // Only alpha and the cooldown flag are restored here; the use counts live on
-            // GameManager, and the text refresh below shows whatever they currently hold.
+            // Only alpha and the cooldown flag are restored here, and a pending cooldown is
+            // dropped; the use counts live on GameManager, and the text refresh below shows
+            // whatever they currently hold.
             isHelp1Enable = true;
+            help1Round++;
         }
 
         if (btHelp2Animate != null)

@@ -31,6 +31,10 @@ public class KnightMove : MonoBehaviour
 
     //player co the to chuc nhieu dan than nen de list nho de so sanh va tru mau 
     List<GameObject> foes = new List<GameObject>();
+    /// <summary>
+    /// The running attackTime loop, or null when none runs; a knight keeps only one.
+    /// </summary>
+    Coroutine attackLoop;
     // Use this for initialization
     void Start()
     {
@@ -61,6 +65,11 @@ public class KnightMove : MonoBehaviour
                         foe.GetComponent<PlayerHelp>().setDead();
                         foes.Remove(foe);
                     }
+                }
+                else
+                {
+                    // A foe that another knight already removed leaves the list too.
+                    foes.Remove(foe);
                 }
             }
         }
@@ -108,6 +117,7 @@ public class KnightMove : MonoBehaviour
             setAttack();
             yield return new WaitForSeconds(attackDelay);
         }
+        attackLoop = null;
     }
 
     public void setIdle()
@@ -143,7 +153,11 @@ public class KnightMove : MonoBehaviour
                 foes.Add(target.gameObject);
             }
             state = enemyState.stateAttack;
-            StartCoroutine(attackTime());
+            // A loop still waiting out attackDelay carries on with the new foe.
+            if (attackLoop == null)
+            {
+                attackLoop = StartCoroutine(attackTime());
+            }
         }
         else
         {

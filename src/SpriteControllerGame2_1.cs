@@ -43,7 +43,7 @@ public class SpriteControllerGame2_1 : Singleton<SpriteControllerGame2_1>
     public void initPositionTinyMummy1()
     {
         tinyMummy1.transform.position = new Vector2(7.7f, -1.78f);
-        this.gameObject.transform.localScale = new Vector3(-0.4f, 0.4f, 1f);
+        tinyMummy1.transform.localScale = new Vector3(-0.4f, 0.4f, 1f);
         tinyMummy1.GetComponent<TinyMummy1CharactorStatus>().initValue();
     }
     // Update is called once per frame

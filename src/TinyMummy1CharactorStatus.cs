@@ -2,7 +2,8 @@
  * Tracks an enemy's health, speed, state and movement flags, and drives its animations and growth.
  * Start caches the Animator and the TinyMummy1Movement component and triggers "Walk". setAnimation
  * plays the attack and stops movement; one second later delayMoving grows the enemy, shakes the
- * camera and resumes walking. setCorrect ends the round once the game is over.
+ * camera and resumes walking, if it is still alive. setCorrect ends the round once the game is
+ * over.
  */
 using System.Collections;
 using System.Collections.Generic;
@@ -163,7 +164,7 @@ public class TinyMummy1CharactorStatus : MonoBehaviour
 
     /// <summary>
     /// Does nothing once the enemy is dead. Otherwise the walk resumes one second later through
-    /// delayMoving.
+    /// delayMoving, unless the enemy has died in that second.
     /// </summary>
     public void setAnimation(TinyMummyState attack)
     {
@@ -193,9 +194,9 @@ public class TinyMummy1CharactorStatus : MonoBehaviour
 
     IEnumerator delayMoving(float times)
     {
+        yield return new WaitForSeconds(times);
         if (!isDie)
         {
-            yield return new WaitForSeconds(times);
             IsAttack = false;
             Vector3 tempScale = gameObject.transform.localScale;
             float scaleValue = 1.1f;

@@ -55,12 +55,14 @@ public class ViewModelGame2_1 : Singleton<ViewModelGame2_1>
     int sizeQuestion = 15;
 
     [SerializeField]
-    private int life = 3;
+    private int life = 4;
+    private int startLife;
 
     private bool isCanClick = true;
     void Start()
     {
         EasyTTSUtil.Initialize("en-US");
+        startLife = life;
         initValue();
         setupQuestion();
     }
@@ -68,7 +70,7 @@ public class ViewModelGame2_1 : Singleton<ViewModelGame2_1>
     {
         score = 0.0f;
         CountCorrect = 0;
-        life = 4;
+        life = startLife;
         countCorrect = 0;
         countWrong = 0;
         isGameOver = false;
@@ -298,7 +300,7 @@ public class ViewModelGame2_1 : Singleton<ViewModelGame2_1>
     {
         strGameOverScore = (CountCorrect + CountWrong) +"/"+ SizeQuestion;
 
-        float w = 100.0f - CountWrong;
+        float w = Mathf.Round(100.0f * CountCorrect / (CountCorrect + CountWrong));
 
         if (!isGameClear)
         {

@@ -117,6 +117,27 @@ public class Game1To3Tests
             game.Run("wait 0.5");
             Assert.True(flappy.transform.position.x > x + 1, "flies right");
         }
+
+        using (var game = new Session())
+        {
+            // A knight fells a helper, walks on and meets the next one: its strikes (each restarts
+            // its Attack animation) stay attackDelay apart.
+            game.Run(Open(1));
+            game.Run("tap GameManager.onClickStartGame", "tap ButtonSkillManager.spawnHelp1Player");
+            KnightMove knight = null;
+            game.WaitUntil(() => (knight = SpawnManager.Instance.listKnight.Select(k => k.GetComponent<KnightMove>()).FirstOrDefault(k => k.state == enemyState.stateAttack)) != null, 40);
+            Animator anim = knight.GetComponent<Animator>();
+            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            System.Func<float> attackTime = () => (string)typeof(Animator).GetField("state", flags).GetValue(anim) == "Attack" ? (float)typeof(Animator).GetField("stateTime", flags).GetValue(anim) : 9;
+            float last = -9, gap = 9, seen = 9;
+            System.Func<bool> strikes = () => { if (attackTime() < seen) { gap = System.Math.Min(gap, Time.time - last); last = Time.time; } seen = attackTime(); return false; };
+            game.WaitUntil(() => strikes() || GameObject.Find("PlayerHelp(Clone)") == null && knight.transform.position.x < -2.4f, 30);
+            game.Run("tap ButtonSkillManager.spawnHelp1Player");
+            float end = Time.time + 3;
+            game.WaitUntil(() => strikes() || Time.time > end);
+            Assert.Equal(enemyState.stateAttack, knight.state);
+            Assert.True(gap > 2.9f, "strikes " + gap + " s apart");
+        }
     }
 
     static string Key(string letter)
