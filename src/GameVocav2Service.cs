@@ -99,9 +99,9 @@ public class GameVocav2Service : Singleton<GameVocav2Service> {
 			Debug.Log(request.error);
 			updateVisibleGameMore();
 		}else{
-			string aaa = request.downloadHandler.text;
+			string responseText = request.downloadHandler.text;
 
-			var decodeBytes = System.Text.Encoding.UTF8.GetBytes(aaa);
+			var decodeBytes = System.Text.Encoding.UTF8.GetBytes(responseText);
 			string decode = System.Text.Encoding.UTF8.GetString(decodeBytes);
 			Debug.Log("get response utf8 : "+decode);
 
@@ -202,9 +202,9 @@ public class GameVocav2Service : Singleton<GameVocav2Service> {
 		if(request.error != null){
 			Debug.Log("request error: "+request.error);
 		}else{
-			string bbb = request.text;
+			string responseText = request.text;
 			Debug.Log("request success");
-			JSONObject json = JSONObject.Parse(bbb);
+			JSONObject json = JSONObject.Parse(responseText);
 
 			JSONArray para = json.GetObject("emergencys").GetArray("itemsEmergency");
 			string title =  para[0].Obj.GetString("title");

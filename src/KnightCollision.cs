@@ -14,18 +14,18 @@ public class KnightCollision : MonoBehaviour
 	{
 		if (target.gameObject.tag == "Projectile")
 		{
-			int num = Random.Range(80, 111);
-			GetComponent<KnightStats>().setDamage(num);
-			Singleton<PopupManager>.Instance.popClound(string.Empty + num, base.transform.position, Color.red);
+			int damage = Random.Range(80, 111);
+			GetComponent<KnightStats>().setDamage(damage);
+			Singleton<PopupManager>.Instance.popClound(string.Empty + damage, base.transform.position, Color.red);
 			Object.Destroy(target.gameObject);
 			Singleton<GameManager>.Instance.AudioSource.PlayOneShot(Singleton<SoundManager>.Instance.SoundHit1);
 			Singleton<PopupManager>.Instance.startFlash(GetComponent<Renderer>());
 		}
 		if (target.gameObject.tag == "ProjectileFlappy")
 		{
-			int num2 = Random.Range(100, 200);
-			GetComponent<KnightStats>().setDamage(num2);
-			Singleton<PopupManager>.Instance.popClound(string.Empty + num2, base.transform.position, Color.red);
+			int damage = Random.Range(100, 200);
+			GetComponent<KnightStats>().setDamage(damage);
+			Singleton<PopupManager>.Instance.popClound(string.Empty + damage, base.transform.position, Color.red);
 			Singleton<GameManager>.Instance.AudioSource.PlayOneShot(Singleton<SoundManager>.Instance.SoundHit1);
 			Singleton<PopupManager>.Instance.startFlash(GetComponent<Renderer>());
 		}
@@ -35,9 +35,9 @@ public class KnightCollision : MonoBehaviour
 	{
 		if (target.gameObject.tag == "ProjectileFlappy")
 		{
-			int num = Random.Range(100, 200);
-			GetComponent<KnightStats>().setDamage(num);
-			Singleton<PopupManager>.Instance.popClound(string.Empty + num, base.transform.position, Color.red);
+			int damage = Random.Range(100, 200);
+			GetComponent<KnightStats>().setDamage(damage);
+			Singleton<PopupManager>.Instance.popClound(string.Empty + damage, base.transform.position, Color.red);
 			Singleton<GameManager>.Instance.AudioSource.PlayOneShot(Singleton<SoundManager>.Instance.SoundHit1);
 			Singleton<PopupManager>.Instance.startFlash(GetComponent<Renderer>());
 		}
