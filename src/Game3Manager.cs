@@ -570,8 +570,7 @@ public class Game3Manager : Singleton<Game3Manager>
                 for (int i = 0; i < fp.ListVocab.Count; i++)
                 {
                     VocabModel vocab = fp.ListVocab[i];
-                    string isAnswer = string.Empty;
-                    isAnswer = vocab.IsAnswer;
+                    string isAnswer = vocab.IsAnswer;
                     if (isAnswer == "1")
                     {
                         switch (i)

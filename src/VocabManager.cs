@@ -220,18 +220,12 @@ public class VocabManager : Singleton<VocabManager> {
 	}
 
 	public VocabMissing getMissingWordVocab() {
-		VocabMissing vocabMissing = new VocabMissing();
 		// With no argument, both the minimum word length and the number of letter choices are 4.
-		vocabMissing = setupMissingWordVocab(4);
-
-		return vocabMissing;
+		return setupMissingWordVocab(4);
 	}
 
 	public VocabMissing getMissingWordVocab(int size) {
-		VocabMissing vocabMissing = new VocabMissing();
-		vocabMissing = setupMissingWordVocab(size);
-
-		return vocabMissing;
+		return setupMissingWordVocab(size);
 	}
 
 	private VocabMissing setupMissingWordVocab(int size) {
@@ -243,7 +237,7 @@ public class VocabManager : Singleton<VocabManager> {
 		// Keeps drawing single random words until one has no '-', '\'' or '/' and is at least size
 		// letters long; it only stops when such a word exists.
 		while(true) {
-			List<VocabModel> _listRandom = (List<VocabModel>)getVocabRandomWithSize(1);
+			List<VocabModel> _listRandom = getVocabRandomWithSize(1);
 			VocabModel vocab = _listRandom [0];
 			if(vocab.Vocab.Contains("-") || vocab.Vocab.Contains("'") || vocab.Vocab.Contains("/")) {
 			} else {
@@ -258,7 +252,7 @@ public class VocabManager : Singleton<VocabManager> {
 		char[] cArrayVocab = missingVocab.ToCharArray();
 		// Picks a random index into the word; every occurrence of that letter becomes '_', so
 		// "table" with index 2 gives "TA_LE".
-		int missingAt = UnityEngine.Random.Range(0,(int)cArrayVocab.Length);
+		int missingAt = UnityEngine.Random.Range(0,cArrayVocab.Length);
 		vocabMissing.Fullquestion = missingVocab.ToUpper();
 		vocabMissing.Mean = missingMean;
 		string question = missingVocab.Replace(cArrayVocab[missingAt],'_').ToUpper();
@@ -269,7 +263,7 @@ public class VocabManager : Singleton<VocabManager> {
 
 		// The answer is stored in upper case so it can be compared with the upper-case distractors
 		// below.
-		vocabMissing.Answer = string.Empty + cArrayVocab[missingAt] + string.Empty.ToUpper();
+		vocabMissing.Answer = string.Empty + cArrayVocab[missingAt];
 		vocabMissing.Answer = vocabMissing.Answer.ToUpper ();
 		vocabMissing.Question = question;
 		int correctAt = UnityEngine.Random.Range(1,5);
@@ -283,7 +277,7 @@ public class VocabManager : Singleton<VocabManager> {
 			char ran = (char)UnityEngine.Random.Range(minAscii,maxAscii);
 
 			if(!listChar.Contains(string.Empty+ran)) {
-				listChar.Add(string.Empty+ran + string.Empty.ToUpper());
+				listChar.Add(string.Empty+ran);
 			} 
 
 			if(listChar.Count >= size) {
@@ -291,8 +285,7 @@ public class VocabManager : Singleton<VocabManager> {
 			}
 		}
 
-		List<string> newListChar = new List<string>();
-		newListChar = ShuffleLisk(listChar);
+		List<string> newListChar = ShuffleLisk(listChar);
 
 		int i = 0;
 		// Id becomes the zero-based index of the answer after shuffling: if "B" lands in third
