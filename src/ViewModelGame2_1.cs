@@ -100,7 +100,7 @@ public class ViewModelGame2_1 : Singleton<ViewModelGame2_1>
     {
         IsCanClick = true;
         listVocab = VocabManager.Instance.getVocabRandomWithSize(vocabSize);
-        SpriteControllerGame2_1.Instance.disableButton(false,currentQuestionType, 0);
+        SpriteControllerGame2_1.Instance.disableButton(false,currentQuestionType, SpriteControllerGame2_1.TYPE_BT_CHOICE_ALL);
         
         strScore = "Score : " + score;
         strStatus = CountCorrect + "/" + SizeQuestion;
