@@ -30,7 +30,7 @@ public class Game1To3Tests
     }
 
     [Fact]
-    public void Job07_Game1_QuestionKindsArrowsLivesClearAndGameOver()
+    public void Game1_QuestionKindsArrowsLivesClearAndGameOver()
     {
         for (int id = 1; id <= 5; id++)
         {
@@ -84,7 +84,7 @@ public class Game1To3Tests
     }
 
     [Fact]
-    public void Job08_Game1_HelpersCoolDownAndRewardedAd()
+    public void Game1_HelpersCoolDownAndRewardedAd()
     {
         using (var game = new Session())
         {
@@ -147,7 +147,7 @@ public class Game1To3Tests
     }
 
     [Fact]
-    public void Job09_Game2_SpellFloatingWordsModesLivesTimerClearAndGameOver()
+    public void Game2_SpellFloatingWordsModesLivesTimerClearAndGameOver()
     {
         for (int id = 6; id <= 9; id++)
         {
@@ -230,7 +230,7 @@ public class Game1To3Tests
     }
 
     [Fact]
-    public void Job10_Game3_FlappiesAskQuestionsRightKillsWrongOrCrossingCostsALife()
+    public void Game3_FlappiesAskQuestionsRightKillsWrongOrCrossingCostsALife()
     {
         for (int id = 10; id <= 14; id++)
         {
@@ -311,7 +311,7 @@ public class Game1To3Tests
     }
 
     [Fact]
-    public void Job15_Practice_TypeReachesTheGameMummyLivesClearGameOverAndReplay()
+    public void Practice_TypeReachesTheGameMummyLivesClearGameOverAndReplay()
     {
         using (var game = new Session())
         {

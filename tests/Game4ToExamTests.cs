@@ -34,7 +34,7 @@ public class Game4ToExamTests
     }
 
     [Fact]
-    public void Job11_Game4_TapWordsInOrderBuildsThePhrase()
+    public void Game4_TapWordsInOrderBuildsThePhrase()
     {
         using (Session game = new Session())
         {
@@ -88,7 +88,7 @@ public class Game4ToExamTests
     }
 
     [Fact]
-    public void Job12_Game5_TimedFourChoiceTestOfEachMode()
+    public void Game5_TimedFourChoiceTestOfEachMode()
     {
         string[] listen = { "ฟังเสียงและเลือกคำศัพท์ที่ได้ยิน", "ฟังเสียงและเลือกความหมายที่ได้ยิน" };
         for (int id = 19; id <= 23; id++)
@@ -160,7 +160,7 @@ public class Game4ToExamTests
     }
 
     [Fact]
-    public void Job13_Game6_DragCharactersOntoTheirMeanings()
+    public void Game6_DragCharactersOntoTheirMeanings()
     {
         using (Session game = new Session())
         {
@@ -197,7 +197,7 @@ public class Game4ToExamTests
     }
 
     [Fact]
-    public void Job14_Exam_FourTimedPartsScoredByHeartsBestKept()
+    public void Exam_FourTimedPartsScoredByHeartsBestKept()
     {
         using (Session game = new Session())
         {
@@ -225,7 +225,7 @@ public class Game4ToExamTests
     }
 
     [Fact]
-    public void Job16_InGameButtons_PauseResumeRestartGameOverHomeVolumeSpeak()
+    public void InGameButtons_PauseResumeRestartGameOverHomeVolumeSpeak()
     {
         using (Session game = new Session())
         {
@@ -257,7 +257,7 @@ public class Game4ToExamTests
     }
 
     [Fact]
-    public void Rule_Game5Timer_RunningOutCostsALifeAnAnswerStopsIt()
+    public void Game5Timer_RunningOutCostsALifeAnAnswerStopsIt()
     {
         using (Session game = new Session())
         {
@@ -281,7 +281,7 @@ public class Game4ToExamTests
     }
 
     [Fact]
-    public void Rule_Tweens_LeavingGame6MidFlightKillsItsHeartsAndLaterHeartsStillScore()
+    public void Tweens_LeavingGame6MidFlightKillsItsHeartsAndLaterHeartsStillScore()
     {
         using (Session game = new Session())
         {
@@ -295,7 +295,7 @@ public class Game4ToExamTests
     }
 
     [Fact]
-    public void Rule_Stars_FromTheWrongCountOnClear()
+    public void Stars_FromTheWrongCountOnClear()
     {
         using (Session game = new Session())
         {

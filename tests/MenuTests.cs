@@ -61,7 +61,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job01_HubStart_OfflineDefaultsOrServerConfig()
+    public void HubStart_OfflineDefaultsOrServerConfig()
     {
         using (var game = new Session())
         {
@@ -83,7 +83,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job02_HubButtons_OpenScenesOldGameUrlsAndAbout()
+    public void HubButtons_OpenScenesOldGameUrlsAndAbout()
     {
         using (var game = new Session())
         {
@@ -107,7 +107,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job03_MainMenu_SubMenusEtcUrlGameChoiceBackAndExit()
+    public void MainMenu_SubMenusEtcUrlGameChoiceBackAndExit()
     {
         using (var game = new Session())
         {
@@ -141,7 +141,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job04_LevelSelect_ProgressButtonsUnlockedLoadsStartButtonPanelTop()
+    public void LevelSelect_ProgressButtonsUnlockedLoadsStartButtonPanelTop()
     {
         using (var game = new Session())
         {
@@ -170,7 +170,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job05_WordLists_ChoiceLoadsBehindPanelAndIsKeptIdiomsAtOnce()
+    public void WordLists_ChoiceLoadsBehindPanelAndIsKeptIdiomsAtOnce()
     {
         using (var game = new Session())
         {
@@ -195,7 +195,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job06_RewardUnlock_AllListsWithCountdownExpiredRemoved()
+    public void RewardUnlock_AllListsWithCountdownExpiredRemoved()
     {
         using (var game = new Session())
         {
@@ -218,7 +218,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job17_ShareAndRate_AndroidIntentUrlAndAchievements()
+    public void ShareAndRate_AndroidIntentUrlAndAchievements()
     {
         using (var game = new Session())
         {
@@ -234,7 +234,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job18_ScreenFit_NarrowScreenWidensCameraWideKeepsIt()
+    public void ScreenFit_NarrowScreenWidensCameraWideKeepsIt()
     {
         using (var game = new Session("--screen", "1440x1080"))
         {
