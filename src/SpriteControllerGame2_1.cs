@@ -53,7 +53,7 @@ public class SpriteControllerGame2_1 : Singleton<SpriteControllerGame2_1>
     }
     public void FlappyAttack()
     {
-        GameObject go = (GameObject)Instantiate(flappy, Flappy2_1_position, Quaternion.identity);
+        Instantiate(flappy, Flappy2_1_position, Quaternion.identity);
     }
 
     public void disableButton(bool isDisabled, int type, int btExcept)
